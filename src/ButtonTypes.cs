@@ -1,0 +1,9 @@
+/// <summary>
+/// NotDefined is 0, so it is the value of any unset field.
+/// </summary>
+public enum ButtonTypes
+{
+    NotDefined,
+    Previous,
+    Next
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace FenteRa.Leveling.Api
+{
+    [Serializable]
+    public class LevelingData
+    {
+        public int level;
+        public float experience;
+    }
+}

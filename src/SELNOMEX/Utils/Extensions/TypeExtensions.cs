@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace SELNOMEX.Utils.Extensions
+{
+    // ReSharper disable once InconsistentNaming
+    public static class TypeExtensions
+    {
+        /// <summary>
+        /// Returns all sub-classes or interface implementations of the given type.
+        /// </summary>
+        /// <param name="type">Base class or interface type to find descendant types for.</param>
+        /// <param name="includeDerived">If set to <c>true</c> will also include the descendant types of <paramref name="type"/> in the results.</param>
+        public static Type[] SubTypesOf(this Type type, bool includeDerived = false)
+        {
+            var types = new List<Type>();
+            Assembly[] domainAssemblies = AppDomain.CurrentDomain.GetAssemblies();
+
+            types = domainAssemblies
+                .SelectMany(domainAssembly => domainAssembly.GetTypes(), (domainAssembly, assemblyType) => assemblyType)
+                .Where(x => x != type).ToList();
+
+            if (includeDerived)
+            {
+                var derivedTypes = new List<Type>();
+
+                foreach (Type subType in types)
+                {
+                    if (type.IsAssignableFrom(subType))
+                    {
+                        derivedTypes.Add(subType);
+                    }
+                }
+
+                // These types are already in the list, so this adds them a second time.
+                types.AddRange(derivedTypes);
+            }
+
+            // Distinct removes the entries the includeDerived branch duplicated.
+            return types.Distinct().ToArray();
+        }
+    }
+}
