@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using DG.Tweening;
 using Core.DevPanel.Initialization;
-using FenteRa.Energy.Api;
 using HUB.Scripts.Widgets.ProgressBar;
 using SELNOMEX.AdsUnity.API;
 using Core.SceneManagement;

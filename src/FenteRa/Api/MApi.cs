@@ -1,4 +1,3 @@
-using Game.Gameplay;
 using FenteRa.Configs.Api;
 using FenteRa.Currencies.Api;
 using FenteRa.Gameplay.Api;

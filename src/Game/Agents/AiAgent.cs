@@ -3,7 +3,6 @@ using Game.Configs;
 using Game.Core;
 using Game.Agents.Health;
 using Game.Movement.Api;
-using SELNOMEX.Utils.Runtime.Pools.Implementation.V2;
 using UnityEngine;
 
 namespace Game.Agents

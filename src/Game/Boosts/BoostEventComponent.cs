@@ -6,9 +6,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using Game.Pickups;
 using FenteRa.Api;
-using Game.Utils.CustomComponents;
 using Game.Effects.Api;
-using Game.Utils.Configs;
 
 namespace Game.Boosts
 {

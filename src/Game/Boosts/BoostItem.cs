@@ -3,9 +3,6 @@ using Core.Application;
 using Game.Effects.Api;
 using Game.Input.Api;
 using Game.Items.Api;
-using Game.Items.Global;
-using Game.Utils.Configs;
-using Stores.Api;
 using UnityEngine;
 
 namespace Game.Boosts

@@ -4,7 +4,6 @@ using Game.Effects.Api;
 using Game.Obstacles.Indicators;
 using Game.Utils.MinMaxRange;
 using Sirenix.OdinInspector;
-using Stores.Api;
 using UnityEngine;
 
 namespace Game.Configs

@@ -1,7 +1,6 @@
 using Core.Sound;
 using DG.Tweening;
 using Sirenix.OdinInspector;
-using Stores.Api;
 using UnityEngine;
 
 namespace Game.Configs

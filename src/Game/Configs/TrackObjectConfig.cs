@@ -1,7 +1,5 @@
 using Core.Sound;
-using Effects.Api;
 using Game.Effects.Api;
-using Game.Movement.Movable;
 using SELNOMEX.Utils.Configs.API;
 using Sirenix.OdinInspector;
 using UnityEngine;

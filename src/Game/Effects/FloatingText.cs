@@ -1,7 +1,6 @@
 using Game.Core;
 using TMPro;
 using UnityEngine;
-using Stopwatch = Game.Other.Stopwatch;
 
 namespace Game.Effects
 {

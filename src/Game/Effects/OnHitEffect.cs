@@ -2,7 +2,6 @@ using System.Collections;
 using DG.Tweening;
 using Game.Core;
 using UnityEngine;
-using Stopwatch = Game.Other.Stopwatch;
 
 namespace Game.Effects
 {

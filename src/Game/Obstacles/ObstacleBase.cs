@@ -1,7 +1,6 @@
 using System;
 using Game.Agents;
 using Game.Configs;
-using Game.Collision.Api;
 using Game.Movement.Implementation;
 using Game.Core;
 using Game.Obstacles.Commands;
@@ -23,7 +22,7 @@ namespace Game.Obstacles
         private void ShowWarning()
         {
             // Each configured indicator spawns its own warning; empty slots are skipped.
-            for (int i = 0; i < Config.warningIndicators.Length; i++)
+            for (int i = 0; i < Config.warningIndicators.Count; i++)
             {
                 WarningIndicator item = Config.warningIndicators[i];
                 if (item == null)

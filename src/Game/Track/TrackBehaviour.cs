@@ -4,6 +4,7 @@ using UnityEngine;
 
 namespace Game.Track
 {
+    using Camera = UnityEngine.Camera;
     public class TrackBehaviour : MonoBehaviour
     {
         [SerializeField]

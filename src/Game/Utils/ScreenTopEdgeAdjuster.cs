@@ -13,7 +13,7 @@ namespace Game.Utils
             GameplayCore.CameraController.onCameraSizeChanged += OnCameraChanged;
         }
 
-        private void OnCameraChanged(Camera camera)
+        private void OnCameraChanged(UnityEngine.Camera camera)
         {
             transform.position = GameplayCore.CameraController.TopScreenWorldPosition;
         }

@@ -85,8 +85,8 @@ namespace Shared.Energy
             // floor(2.16) * 2 = 4.
             int idleTimeEnergy = Mathf.Clamp(Mathf.FloorToInt(timeDelta / (float)cfg.TimeInSecondsToRenewEnergyPoint) * cfg.EnergyPerRenew, 0, EnergyLimit - CurrentEnergy);
 
-            long renewTimestamp = LastRenewTime + timeDelta *
-                                  idleTimeEnergy;
+            long renewTimestamp = LastRenewTime + cfg.TimeInSecondsToRenewEnergyPoint *
+                                  (idleTimeEnergy / cfg.EnergyPerRenew);
             AddEnergy(idleTimeEnergy, renewTimestamp);
         }
 

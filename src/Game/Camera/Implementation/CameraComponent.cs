@@ -3,10 +3,7 @@ namespace Game.Camera.Implementation
     using UnityEngine;
     using DG.Tweening;
     using Game.Core;
-    using Game.Movement.Movable;
-    using Game.Utils.MergeRange;
     using Sirenix.OdinInspector;
-    using Stores.Api;
     using Config;
     using Boosts;
 

@@ -1,4 +1,3 @@
-using Game.SceneContext;
 using Game.Utils.Commands;
 using UnityEngine;
 

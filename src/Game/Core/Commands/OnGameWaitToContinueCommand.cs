@@ -1,11 +1,6 @@
-using Effects.Api;
 using Game.Input.Api;
-using Game.Items.Global;
-using Game.Utils.Curve;
-using Game.Utils.FontSizeTween;
 using SELNOMEX.Utils;
 using System.Collections;
-using Game.UI.Views;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -35,7 +30,7 @@ namespace Game.Core.Commands
         private IEnumerator ShowContinuePanel ()
         {
             GameplayCore.TimeController.TweenTimeScaleTo (0.2f, 0.2f, DG.Tweening.Ease.InExpo, () => {
-                GameplayCore.TimeController.TweenTimeScaleTo (1f, 2f, DG.Tweening.Ease.InOutExpo);
+                GameplayCore.TimeController.TweenTimeScaleTo (1f, 2f, DG.Tweening.Ease.InOutExpo, null);
                 GameplayCore.CameraShake.Shake (0.5f, 0.05f);
             });
 

@@ -3,7 +3,6 @@ using Core.Application;
 using Core.Sound;
 using Game.Boosts;
 using Game.Pickups;
-using Game.SceneContext;
 using Game.Utils.Commands;
 using FenteRa.Api;
 using UnityEngine;

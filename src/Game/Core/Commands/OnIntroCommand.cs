@@ -1,7 +1,6 @@
 using Game.Boosts;
 using Game.Input.Api;
 using Game.Items;
-using Game.Items.Global;
 using Game.Utils.Commands;
 using SELNOMEX.Utils;
 using System.Collections;

@@ -4,7 +4,6 @@ using Core.Application;
 using Core.Sound;
 using Game.Agents;
 using Game.Core;
-using Game.Enums;
 using Game.ObjectManagement.Api;
 using Game.Shooting.Config;
 using Game.Shooting.Projectile;

@@ -7,12 +7,9 @@ using Game.Core;
 using Game.Effects;
 using Game.Environment.GunManagement;
 using Game.ObjectManagement.Api;
-using Game.Other;
 using Game.Shooting.Config;
 using Game.Utils;
-using Game.Utils.AnimatorBinder;
 using UnityEngine;
-using Stopwatch = Game.Other.Stopwatch;
 
 namespace Game.Environment.ShootingManagement
 {

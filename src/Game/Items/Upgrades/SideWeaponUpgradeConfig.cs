@@ -19,7 +19,7 @@ namespace Game.Items.Upgrades
         {
             public ProjectileConfig config;
             [Sirenix.OdinInspector.InlineProperty]
-            public MinMaxRange.MinMaxInt levelRange;
+            public Game.Utils.MinMaxRange.MinMaxInt levelRange;
         }
 
         public List<PerRangeData> perRangeData = new List<PerRangeData>();

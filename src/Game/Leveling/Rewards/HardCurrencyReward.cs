@@ -1,5 +1,5 @@
 using Core.Application;
-using Shared;
+using CurrencyTranslation = Shared.CurrencyTranslation;
 using FenteRa.Leveling.Api;
 using UnityEngine;
 

@@ -1,6 +1,6 @@
 using Core.Application;
 using FenteRa.Leveling.Api;
-using Shared;
+using CurrencyTranslation = Shared.CurrencyTranslation;
 using UnityEngine;
 
 namespace Game.Leveling.Rewards

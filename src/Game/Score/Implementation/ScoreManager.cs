@@ -1,6 +1,5 @@
 using Core.Application;
 using Game.Core;
-using Game.Score.Api;
 using Game.Score.Config;
 using HUB.Scripts.Widgets.Value;
 using Game.Utils;

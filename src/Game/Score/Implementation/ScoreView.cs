@@ -1,5 +1,4 @@
 using Game.Core;
-using Game.Score.Api;
 using TMPro;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Game.Shop.Products.CurrencyProducts.Energy;
-using SELNOMEX.Localization.Runtime.Implementation;
 using SELNOMEX.Utils.Configs.API;
 using UnityEngine;
 

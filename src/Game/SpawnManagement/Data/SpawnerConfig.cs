@@ -1,5 +1,3 @@
-using Game.Configs.Spawn;
-using SELNOMEX.Localization.Runtime.Implementation;
 using SELNOMEX.Utils.Configs.API;
 using Sirenix.OdinInspector;
 using UnityEngine;

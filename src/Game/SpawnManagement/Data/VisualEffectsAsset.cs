@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Game.Effects.Api;
-using SELNOMEX.Localization.Runtime.Implementation;
 using SELNOMEX.Utils.Configs.API;
 using Sirenix.OdinInspector;
 using UnityEngine;

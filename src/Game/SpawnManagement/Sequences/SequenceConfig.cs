@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Core.Extensions;
 using Game.Utils.MinMaxRange;
-using SELNOMEX.Localization.Runtime.Implementation;
 using SELNOMEX.Utils.Configs.API;
 using Sirenix.OdinInspector;
 using UnityEngine;

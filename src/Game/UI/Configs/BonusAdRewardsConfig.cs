@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using SELNOMEX.Utils.Configs.API;
 using Game.Core;
-using Shared;
+using CurrencyTranslation = Shared.CurrencyTranslation;
 
 namespace Game.UI.Configs
 {

@@ -1,5 +1,4 @@
 using FenteRa.Currencies;
-using FenteRa.Storage.Api.Constants;
 using System;
 using System.Collections.Generic;
 using System.Linq;

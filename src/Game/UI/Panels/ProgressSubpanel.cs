@@ -131,7 +131,7 @@ namespace Game.UI.Panels
                 {
                     animator.SetBool("progress-finished", true);
                     // At max level the remaining session experience is never added.
-                    yield break;
+                    break;
                 }
                 expLoopParticles.Play();
                 progressBar.Set(from, to, ()=> { progressTweenPlaying = false; });

@@ -1,11 +1,9 @@
 using Game.Core;
 using Game.Core.Commands;
-using Game.Core.Commands.Metrica;
 using Game.Utils.Commands;
 using Shared.WindowSystem;
 using System.Collections.Generic;
 using UnityEngine;
-using Stores.Scripts.Game.UI.Panels;
 using Core;
 using Core.Application;
 

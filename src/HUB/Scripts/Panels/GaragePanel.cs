@@ -6,7 +6,6 @@ using Game.Items.Upgrades;
 using FenteRa.Api;
 using FenteRa.Upgrades.Api;
 using HUB.Scripts.Panels.MainMenu;
-using I2.Loc;
 using Shared.WindowSystem;
 using TMPro;
 using UnityEngine;

@@ -3,7 +3,6 @@ using FenteRa.Api;
 using FenteRa.Upgrades.Api;
 using HUB.Scripts.Buttons;
 using HUB.Scripts.Widgets.SpriteTexts;
-using I2.Loc;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;

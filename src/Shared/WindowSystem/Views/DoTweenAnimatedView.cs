@@ -45,7 +45,7 @@ namespace Shared.WindowSystem.Views
 
             yield return new WaitForSeconds(waitTime);
             OnHidden?.Invoke();
-            base.Show();
+            base.Hide();
         }
 
         void Awake()

@@ -53,7 +53,7 @@ namespace Game.ObjectManagement.Implementation.Spawning
         private bool IsMaskIncluded(int layer)
         {
             int mask = (int) relatedMask;
-            int layerMask = layer.ToLayerMask();
+            int layerMask = LayerUtils.ToLayerMask(layer);
             
             return (mask & layerMask) != 0;
         }

@@ -88,7 +88,7 @@ namespace HUB.Scripts.Panels.MainMenu
             // The refill and increase banners each take the first product with their execute type,
             // or null if there is none.
             hcToEnergyRefillSlot.Set(energyPurchasesConfig.products.FirstOrDefault(x =>
-                x.executeType == ExecuteType.Refill));
+                x.executeType == ExecuteType.AddFuel));
             
             hcToEnergyIncreaseSlot.Set(energyPurchasesConfig.products.FirstOrDefault(x =>
                 x.executeType == ExecuteType.IncreaseCap));

@@ -1,4 +1,3 @@
-using I2.Loc;
 using Game.UI.Widgets.TextDialogues;
 using UnityEngine;
 

@@ -1,0 +1,13 @@
+using StandIn;
+
+namespace Host
+{
+    // One builder per scene name: the objects, components and inspector wiring each scene holds.
+    public static class Scenes
+    {
+        public static void RegisterAll()
+        {
+            Player.RegisterScene("GAMELOADER", () => { });
+        }
+    }
+}

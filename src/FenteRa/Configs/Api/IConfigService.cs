@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using SELNOMEX.Utils.Configs.API;
+
+namespace FenteRa.Configs.Api
+{
+    public interface IConfigService
+    {
+        T Get<T>() where T : AbstractConfig;
+        List<T> GetAll<T>() where T : AbstractConfig;
+    }
+}

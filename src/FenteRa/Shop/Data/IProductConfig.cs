@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace FenteRa.Shop.Data
+{
+    public interface IProductConfig
+    {
+        IEnumerable<InAppProduct> GetAllProducts();
+    }
+}

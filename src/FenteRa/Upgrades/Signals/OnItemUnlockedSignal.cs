@@ -1,0 +1,6 @@
+namespace FenteRa.Upgrades.Signals
+{
+    public struct OnItemUnlockedSignal
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Game.Environment
+{
+    [Serializable]
+    public class AIShootingData : GunData
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Game.ObjectManagement.Implementation.ObjectPooling
+{
+    public interface IPoolObject
+    {
+        void Reset();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Game.ObjectManagement.Implementation.ObjectPooling
+{
+    public enum PoolMode
+    {
+        Automatic,
+        Strict
+    }
+}

@@ -1,0 +1,11 @@
+namespace Game.Pickups
+{
+    public enum PickupResourceType
+    {
+        Health,
+        Experience,
+        HardCurrency,
+        SoftCurrency,
+        Boost
+    }
+}

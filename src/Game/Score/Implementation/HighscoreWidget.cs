@@ -1,0 +1,8 @@
+using Shared.WindowSystem.Views;
+
+namespace Game.Score.Implementation
+{
+    public class HighscoreWidget : GameObjectView
+    {
+    }
+}

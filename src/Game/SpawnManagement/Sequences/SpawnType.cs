@@ -1,0 +1,8 @@
+namespace Game.SpawnManagement.Sequences
+{
+    public enum SpawnType
+    {
+        Normal,
+        Player
+    }
+}

@@ -1,0 +1,6 @@
+namespace Game.TimeCounting.Api
+{
+    public interface ITimeCounter
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace HUB.Scripts.Widgets.Value
+{
+    public class ScoreValue : ValueWidget
+    {
+        public enum ScoreType
+        {
+            TotalScore,
+            DistanceScore,
+            EnemiesScore,
+            BonusScore
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared.CurrencyTranslation
+{
+    public enum CurrencyType
+    {
+        SoftCurrency,
+        HardCurrency,
+        Energy
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for the TypeReferences package (ClassTypeReference, ClassExtendsAttribute), not available here. In data,
+// a ClassTypeReference is {"classRef": "<full type name>"}.
+using System;
+using System.Linq;
+using UnityEngine;
+
+namespace TypeReferences
+{
+    [Serializable]
+    public class ClassTypeReference
+    {
+        [SerializeField] private string classRef;
+        [NonSerialized] private Type type;
+
+        public Type Type => type ??= string.IsNullOrEmpty(classRef) ? null : Type.GetType(classRef)
+            ?? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(classRef)).FirstOrDefault(t => t != null);
+    }
+
+    public class ClassExtendsAttribute : Attribute
+    {
+        public ClassExtendsAttribute(Type baseType)
+        {
+        }
+    }
+}

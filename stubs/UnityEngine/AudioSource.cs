@@ -1,0 +1,21 @@
+// Stand-in for UnityEngine's AudioSource (Unity engine, not available here): its state only; no sound.
+namespace UnityEngine
+{
+    public sealed class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public bool mute;
+        public bool loop;
+
+        public bool isPlaying { get; private set; }
+
+        public void Play() => isPlaying = clip != null;
+
+        public void Stop() => isPlaying = false;
+
+        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f)
+        {
+        }
+    }
+}
