@@ -13,6 +13,9 @@ namespace Host
     {
         public static int Main(string[] args)
         {
+            // The game's wall clock moves with simulated time, from the machine's time at the start.
+            DateTime started = DateTime.UtcNow;
+            Shared.Energy.EnergyController.Clock = () => started.AddSeconds(Time.realtimeSinceStartup);
             Scenes.RegisterAll();
             Player.Boot("GAMELOADER");
             TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
@@ -30,6 +33,8 @@ namespace Host
         }
 
         private static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+        private static string Rest(string[] words, int from) => string.Join(" ", words[from..]);
 
         private static void Run(string[] words)
         {
@@ -56,8 +61,25 @@ namespace Host
                 case "quit":
                     Player.Quit();
                     break;
+                case "click":
+                    Commands.Click(Rest(words, 1));
+                    break;
+                case "toggle":
+                    Commands.Toggle(Rest(words, 1));
+                    break;
+                case "slide":
+                    Commands.Slide(string.Join(" ", words[1..^1]), Num(words[^1]));
+                    break;
+                case "ui":
+                    Commands.Ui();
+                    break;
+                case "dev":
+                    Commands.Dev(Rest(words, 1));
+                    break;
+                case "back":
+                    InputState.KeyDown(KeyCode.Escape);
+                    break;
                 default:
-                    // The lead's commands (click, toggle, slide, ui, dev) go here.
                     Console.WriteLine($"Unknown command: {string.Join(" ", words)}");
                     break;
             }

@@ -1,5 +1,3 @@
-using StandIn;
-
 namespace Host
 {
     // One builder per scene name: the objects, components and inspector wiring each scene holds.
@@ -7,7 +5,9 @@ namespace Host
     {
         public static void RegisterAll()
         {
-            Player.RegisterScene("GAMELOADER", () => { });
+            GameplayScene.Register();
+            BootScenes.Register();
+            HubScene.Register();
         }
     }
 }

@@ -104,7 +104,7 @@ namespace Zenject
                 ConstructorInfo[] ctors = type.GetConstructors();
                 ConstructorInfo ctor = ctors.FirstOrDefault(c => c.IsDefined(typeof(InjectAttribute)))
                     ?? ctors.OrderByDescending(c => c.GetParameters().Length).First();
-                object instance = ctor.Invoke(ctor.GetParameters().Select(p => Resolve(p.ParameterType)).ToArray());
+                object instance = ctor.Invoke(ctor.GetParameters().Select(Argument).ToArray());
                 Inject(instance);
                 return instance;
             }
@@ -112,6 +112,12 @@ namespace Zenject
             {
                 building.Remove(type);
             }
+        }
+
+        // A parameter with a default value takes it when nothing is bound for its type.
+        private object Argument(ParameterInfo p)
+        {
+            return p.HasDefaultValue && Find(p.ParameterType) == null ? p.DefaultValue : Resolve(p.ParameterType);
         }
 
         public void Inject(object instance)

@@ -162,7 +162,10 @@ namespace Shared.Energy
 
         private int CurrentEnergy => App.Economy.GetCurrency(energyType).amount;
 
-        private static long CurrentTimestamp => DateTimeUtils.ToTimestamp(System.DateTime.UtcNow);
+        // The wall clock; a start that runs on simulated time puts its own clock here.
+        public static System.Func<System.DateTime> Clock = () => System.DateTime.UtcNow;
+
+        private static long CurrentTimestamp => DateTimeUtils.ToTimestamp(Clock());
 
         public Core.Analytics.PrizeAnalyticsData GetEnergyPerGameAnalytics()
         {

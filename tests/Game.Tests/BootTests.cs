@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Issue 4 through the start: boot, save and restore, energy, dev panel, analytics (jobs 1, 2, 3, 10, 20).
+    public class BootTests
+    {
+        private static void InOrder(string log, params string[] parts)
+        {
+            int at = 0;
+            foreach (string part in parts)
+            {
+                at = log.IndexOf(part, at, StringComparison.Ordinal);
+                Assert.True(at >= 0, $"'{part}' missing or out of order in:\n{log}");
+            }
+        }
+
+        private static JsonNode Saved(string dir, string key) =>
+            JsonNode.Parse((string)JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json")))[key]);
+
+        [Fact]
+        public void BootsFromTheLoaderToTheHub()
+        {
+            InOrder(HostRun.Run("wait 3\nui\n"), "[scene] loaded GAMELOADER", "Loading scene: CONFIGS_INIT", "MasterConfig initialized",
+                "[scene] loaded CONFIGS_INIT", "Meta Installed", "[scene] loaded APP_INIT", "[scene] loaded HUB",
+                "[scene] unloaded GAMELOADER", "[ui] panel MainMenu", "[ui] page Pages 1 HomePage");
+        }
+
+        [Fact]
+        public void LaunchAndFocusEventsReachAnalyticsWithParameters()
+        {
+            InOrder(HostRun.Run("wait 2\npause\n"), "Analytics consent: False",
+                "Analytics [hbi,firebase,apps_flyer] launch sku=gunship sessions=0", "st1=launch exp=0 active_gun=0",
+                "Analytics [hbi,firebase] launch_opened sku=gunship sessions=1", "fuel=5 max_fuel=5",
+                "Analytics [hbi,firebase] focus_lost", "st1=focus st2=menu");
+        }
+
+        [Fact]
+        public void QuitSavesAndTheNextStartReadsTheProfile()
+        {
+            string dir = HostRun.NewDataDir();
+            HostRun.Run("wait 2\nquit\n", dir);
+            Assert.Equal(1, (int)Saved(dir, "player_profile_data")["analyticsData"]["sessionsCount"]);
+            Assert.Contains("launch_opened sku=gunship sessions=2", HostRun.Run("wait 2\n", dir));
+        }
+
+        [Fact]
+        public void EnergyRenewsWhileClosedAndWhileOpen()
+        {
+            string dir = HostRun.NewDataDir();
+            HostRun.Run("wait 2\nquit\n", dir);
+            // Closed 130 s with 1 energy: two points come at the start, the third 50 s later, while open.
+            var prefs = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json")));
+            var money = Saved(dir, "currency_data");
+            money["list"].AsArray().First(c => (string)c["id"] == "energy")["amount"] = 1;
+            var profile = Saved(dir, "player_profile_data");
+            profile["lastEnergyRenewTime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 130;
+            prefs["currency_data"] = money.ToJsonString();
+            prefs["player_profile_data"] = profile.ToJsonString();
+            File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), prefs.ToJsonString());
+
+            string log = HostRun.Run("wait 1\npause\nresume\nwait 40\npause\nresume\nwait 20\npause\n", dir);
+            var fuel = Regex.Matches(log, @"focus_lost .*? fuel=(\d+)").Select(m => m.Groups[1].Value);
+            Assert.Equal(new[] { "3", "3", "4" }, fuel);
+        }
+
+        [Fact]
+        public void DevActionRaisesEveryUpgradeLevel()
+        {
+            string dir = HostRun.NewDataDir();
+            string log = HostRun.Run("wait 2\ndev Upgrade All +1\ndev No Such\n", dir);
+            Assert.Contains("[dev] no action 'No Such'; actions: Upgrade All +1", log);
+            var levels = Saved(dir, "upgrade_data")["list"].AsArray().ToDictionary(u => (string)u["id"], u => (int)u["level"]);
+            Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { "Tier1Armor", "Tier2MainWeapon", "Nitro", "Score" }.Select(id => levels[id]));
+        }
+    }
+}

@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using Core.Application;
+using Core.Extensions;
+using Core.Sound;
+using Game.Agents;
+using Game.Agents.Player;
+using Game.Boosts;
+using Game.Core;
+using Game.Core.Managers;
+using Game.ObjectManagement.Implementation.ObjectPooling;
+using Game.Shooting.Projectile;
+using StandIn;
+using UnityEngine;
+using Xunit;
+using static Host.Wire;
+
+namespace Game.Tests
+{
+    // Issue 6 through the start: the run from the hub's Play (jobs 11 to 17).
+    public class RunTests
+    {
+        private const string Play = "wait 3\nclick PlayButton\n";
+
+        private static void InOrder(string log, params string[] parts)
+        {
+            int at = 0;
+            foreach (string part in parts)
+            {
+                at = log.IndexOf(part, at, StringComparison.Ordinal);
+                Assert.True(at >= 0, $"'{part}' missing or out of order in:\n{log}");
+            }
+        }
+
+        private static int[] Scores(string log) =>
+            Regex.Matches(log, @"\[ui\] text Score: (\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+
+        // Commands that hold the finger down and look at the screen every second.
+        private static string Watch(int seconds, string drag = null) =>
+            string.Concat(Enumerable.Range(0, seconds).Select(i => (drag == null ? "" : drag.Split('|')[i % 2] + "\n") + "wait 1\nui\n"));
+
+        [Fact]
+        public void PlayStartsARunWithTheNitroIntroThenPlaying()
+        {
+            string log = HostRun.Run(Play + "wait 3\nui\nwait 5\nui\n");
+            InOrder(log, "play_game", "[scene] unloaded HUB", "[scene] loaded Gameplay", "[Gameplay] StartGameplay",
+                "game_started", "fuel=4", "[ui] panel GameHUD", "[ui] text Score: 0", "[ui] panel GameHUD");
+            Assert.True(Scores(log).Last() > 0);
+        }
+
+        [Fact]
+        public void DraggingSteersTheShipAndItsGunsKillEnemies()
+        {
+            // Parked in the left lane, the guns kill what comes down it until a sequence's rocket arrives there.
+            string log = HostRun.Run(Play + "wait 6\npress 540 900\ndrag 380 900\n" + Watch(20));
+            InOrder(log, "[ui] text Points: +", "death_1", "enemies_score=15", "killer=rocket");
+        }
+
+        [Fact]
+        public void EnemiesOfBothKindsComeDownTheLanes()
+        {
+            string log = HostRun.Run(Play + "wait 6\npress 540 900\n" + Watch(12));
+            Assert.Contains("[ui] text Points: +5", log);
+            Assert.Contains("[ui] text Points: +10", log);
+            Assert.DoesNotContain("death_1", log);
+        }
+
+        [Fact]
+        public void PickupsFillTheRunCurrency()
+        {
+            string log = HostRun.Run(Play + "wait 6\npress 540 900\n" + Watch(34, "drag 460 900|drag 620 900"));
+            InOrder(log, "[ui] text RunSoftCurrency: 0", "[ui] text RunSoftCurrency: 5", "[ui] text RunSoftCurrency: 10");
+        }
+
+        [Fact]
+        public void TimeSlowsWhileTheFingerIsLifted()
+        {
+            int[] s = Scores(HostRun.Run(Play + "wait 8\nui\nwait 4\nui\npress 540 900\nwait 4\nui\n"));
+            // Two units a second of distance at full speed, half of that while the finger is up.
+            Assert.InRange(s[1] - s[0], 3, 5);
+            Assert.True(s[2] - s[1] >= 8, $"{s[1]} -> {s[2]}");
+        }
+
+        [Fact]
+        public void APortalStopsTheRunWhileTheColourSetChanges()
+        {
+            // The portal comes at 20 points; while it plays the distance stands still, then the run goes on.
+            int[] s = Scores(HostRun.Run(Play + "wait 6\npress 540 900\n" + Watch(20)));
+            int start = Array.FindIndex(s, x => x >= 20);
+            int still = Enumerable.Range(start, s.Length - start - 3).First(i => s[i] == s[i + 1] && s[i + 1] == s[i + 2]);
+            Assert.True(s.Last() > s[still]);
+        }
+
+        [Fact]
+        public void ABossComesAfterItsScoreAndItsDeathResumesTheRun()
+        {
+            string log = HostRun.Run(Play + "wait 6\npress 540 900\n" + Watch(22));
+            InOrder(log, "iterator incremented iterator: 2", "[ui] text Points: +50", "iterator incremented iterator: 3");
+            Assert.DoesNotContain("death_1", log);
+        }
+    }
+
+    // The rules the run rests on, in-process on the stand-in.
+    [Collection("Player")]
+    public class RunRuleTests
+    {
+        private static readonly Vector2 Size = new Vector2(0.5f, 0.5f);
+
+        public RunRuleTests() => Player.Reset();
+
+        private static T Body<T>(float x, bool rigid) where T : TrackObject
+        {
+            var go = new GameObject(typeof(T).Name);
+            go.transform.position = new Vector3(x, 0f);
+            if (rigid) go.AddComponent<Rigidbody2D>();
+            Add<BoxCollider2D>(go, "size", Size);
+            return go.AddComponent<T>();
+        }
+
+        private static BoostManager Core()
+        {
+            var boosts = new GameObject("Boosts").AddComponent<BoostManager>();
+            Add<GameplayCore>(new GameObject("Core"), "collisionManager", new GameObject("C").AddComponent<CollisionManager>(), "boostManager", boosts);
+            return boosts;
+        }
+
+        [Fact]
+        public void ProjectilesHurtOnlyTheOtherTeamAndNitroShieldsThePlayer()
+        {
+            BoostManager boosts = Core();
+            var bodies = new List<GameObject>();
+            float Hit<T>(float x, Team bulletTeam) where T : Agent
+            {
+                var agent = Body<T>(x, true);
+                agent.TeamId = Team.Enemy;
+                agent.Health.Setup(20f);
+                bodies.Add(agent.gameObject);
+                Body<SimpleProjectile>(x, false).Set(5f, bulletTeam);
+                Player.Advance(0.05f);
+                return agent.Health.CurrentHealth;
+            }
+            Assert.Equal(15f, Hit<AiAgent>(0f, Team.Friend));
+            Assert.Equal(20f, Hit<AiAgent>(10f, Team.Enemy));
+            Assert.Equal(15f, Hit<PlayerAgent>(20f, Team.Enemy));
+            Assert.Equal(20f, Hit<PlayerAgent>(30f, Team.Friend));
+            ((Dictionary<BoostType, BoostItem>)Get(boosts, "activeBoosts"))[BoostType.Nitro] = new BoostItem();
+            Assert.Equal(20f, Hit<PlayerAgent>(40f, Team.Enemy));
+            // Players listen to a static boost event until disabled.
+            bodies.ForEach(b => b.SetActive(false));
+        }
+
+        [Fact]
+        public void HealthTakesArmourIntoAccountAndDiesOnce()
+        {
+            var health = new Game.Agents.Health.Health();
+            int deaths = 0;
+            health.OnDeath += () => deaths++;
+            health.Setup(100f, 0.5f);
+            Assert.Equal(80f, health.Hit(40f));
+            Assert.Equal(100f, health.Add(50f));
+            health.Kill("rocket");
+            health.Hit(10f);
+            Assert.Equal(0f, health.Add(10f));
+            Assert.Equal((1, "rocket"), (deaths, health.LastDamageProviderId));
+        }
+
+        [Fact]
+        public void WeightedPicksFollowTheWeightsAndSkipZero()
+        {
+            var items = new[] { ("a", 3f), ("b", 1f), ("none", 0f) };
+            var picks = Enumerable.Range(0, 4000).Select(_ => items.PickWeighted(x => x.Item2).Item1).ToList();
+            Assert.DoesNotContain("none", picks);
+            Assert.InRange(picks.Count(p => p == "a") / 4000f, 0.7f, 0.8f);
+            Assert.Null(new string[0].PickWeighted(x => 1f));
+        }
+
+        [Fact]
+        public void ThePoolReusesDespawnedObjectsAndGrowsInAutomaticMode()
+        {
+            GameObject prefab;
+            using (Player.PrefabScope()) prefab = new GameObject("Thing");
+            var config = ScriptableObject.CreateInstance<ObjectPoolConfig>();
+            var pool = new ObjectPool(config);
+            GameObject first = pool.Spawn<GameObject>(prefab);
+            pool.Despawn(first);
+            Assert.False(first.activeSelf);
+            Assert.Same(first, pool.Spawn<GameObject>(prefab));
+            Assert.NotSame(first, pool.Spawn<GameObject>(prefab));
+            Assert.Equal(("Thing(Clone)", 3), (first.name, config.prewarmObjects.Single().amount));
+        }
+
+        [Fact]
+        public void ABoostRunsOutOnItsTimer()
+        {
+            new GameObject("App", typeof(App), typeof(SoundController));
+            var nitro = Resources.Load<BoostUpgradeConfig>("Configs/Upgrades/Boosts/Nitro");
+            PropertyInfo state = typeof(FenteRa.Upgrades.Api.UpgradeConfig).GetProperty("State", BindingFlags.Instance | BindingFlags.NonPublic);
+            state.SetValue(nitro, Activator.CreateInstance(state.PropertyType, true));
+            var config = ScriptableObject.CreateInstance<BoostsConfig>();
+            Set(config, "boosts", new List<BoostUpgradeConfig> { nitro });
+            BoostManager boosts = Core();
+            Set(boosts, "config", config);
+            var ended = new List<BoostType>();
+            Action<BoostType, BoostItem> onEnd = (t, _) => ended.Add(t);
+            BoostManager.OnBoostDeactivated += onEnd;
+            try
+            {
+                boosts.Activate(BoostType.Nitro);
+                Assert.Equal((true, 3f, 2f), (boosts.IsActive(BoostType.Nitro), boosts.GetTimeLeft(BoostType.Nitro), boosts.GetValue(BoostType.Nitro)));
+                Player.Advance(2.9f);
+                Assert.True(boosts.IsActive(BoostType.Nitro));
+                Player.Advance(0.2f);
+                Assert.Equal((false, 1f), (boosts.IsActive(BoostType.Nitro), boosts.GetValue(BoostType.Nitro)));
+                Assert.Equal(new[] { BoostType.Nitro }, ended);
+            }
+            finally
+            {
+                BoostManager.OnBoostDeactivated -= onEnd;
+            }
+        }
+    }
+}
