@@ -85,6 +85,8 @@ namespace Host
                 };
                 Console.WriteLine($"[ui] {control.GetType().Name.ToLowerInvariant()} {control.name}{state}{(control.interactable ? "" : " (not interactable)")}");
             }
+            foreach (var background in Shown<Renderer>().Where(r => r.name == "Background"))
+                Console.WriteLine($"[ui] background {(background.sharedMaterial != null ? background.sharedMaterial.name : "none")}");
         }
 
         public static void Dev(string action)

@@ -55,11 +55,10 @@ namespace Host
 
         private static void Hud(Transform parent)
         {
-            var hud = Panel<GameplayHUD>("GameHUD", parent, true).transform;
-            var bar = Obj("HealthBar", hud);
-            Set(hud.GetComponent<GameplayHUD>(), "healthBar",
-                Add<ProgressBar>(bar, "ValuedImage", Add<Image>(Obj("HealthFill", bar)), "colorGradient", new Gradient()));
-            var coins = Obj("RunSoftCurrency", hud);
+            var hud = Panel<GameplayHUD>("GameHUD", parent, true);
+            var bar = Obj("HealthBar", hud.transform);
+            Set(hud, "healthBar", Add<ProgressBar>(bar, "ValuedImage", Add<Image>(Obj("HealthFill", bar)), "colorGradient", new Gradient()));
+            var coins = Obj("RunSoftCurrency", hud.transform);
             Add<SessionSoftCurrencyWidget>(coins, "valueText", Add<TextMeshProUGUI>(coins));
         }
 

@@ -19,10 +19,11 @@ using static Host.Wire;
 
 namespace Host
 {
-    // The run's prefabs, registered by the paths the config data names. Layers: track objects 9, projectiles 8.
+    // The run's prefabs, registered by the paths the config data names. Layers: track objects 9, projectiles 8,
+    // pickups 10, the player's magnet 11 (it meets only pickups).
     public static class GameplayPrefabs
     {
-        public const int TrackLayer = 9, ProjectileLayer = 8;
+        public const int TrackLayer = 9, ProjectileLayer = 8, PickupLayer = 10, MagnetLayer = 11;
 
         // Built before the configs load, since the data refers to the prefabs by path.
         public static void Register()
@@ -38,6 +39,11 @@ namespace Host
                 Add<PlayerAgent>(player);
                 Add<PlayerInitializer>(player);
                 Add<PlayerWeaponsSystem>(player);
+                var magnet = Obj("Magnet", player);
+                magnet.layer = MagnetLayer;
+                Add<Rigidbody2D>(magnet);
+                Add<CircleCollider2D>(magnet, "radius", 2.5f);
+                Add<PickupMagnet>(magnet, "duration", 0.3f);
                 Assets.Register("Prefabs/Player", player);
                 Assets.Register("Prefabs/Enemy", Agent<AiAgent>("Enemy", new Vector2(0.8f, 0.8f)));
                 Assets.Register("Prefabs/ShootingEnemy", Shooter<ShootingAgent>("ShootingEnemy", new Vector2(0.8f, 0.8f)));
@@ -50,7 +56,9 @@ namespace Host
                 Assets.Register("Prefabs/Obstacle", obstacle);
                 Assets.Register("Prefabs/Rocket", Track<RocketObstacle>("Rocket", new Vector2(0.4f, 0.8f)));
                 Assets.Register("Prefabs/AimingRocket", Track<AimingRocketObstacle>("AimingRocket", new Vector2(0.4f, 0.8f)));
-                Assets.Register("Prefabs/Pickup", Track<Pickup>("Pickup", new Vector2(0.6f, 0.6f)));
+                var pickup = Track<Pickup>("Pickup", new Vector2(0.6f, 0.6f));
+                pickup.layer = PickupLayer;
+                Assets.Register("Prefabs/Pickup", pickup);
                 Assets.Register("Prefabs/Portal", Track<Portal>("Portal", new Vector2(6f, 0.5f)));
                 Assets.Register("Prefabs/PlayerBullet", Projectile<SimpleProjectile>("PlayerBullet"));
                 Assets.Register("Prefabs/EnemyBullet", Projectile<SimpleProjectile>("EnemyBullet"));

@@ -43,6 +43,11 @@ namespace Host
 
         private static void Build()
         {
+            // The project's layer collision matrix.
+            for (int layer = 0; layer < 32; layer++)
+            {
+                Physics2D.IgnoreLayerCollision(GameplayPrefabs.MagnetLayer, layer, layer != GameplayPrefabs.PickupLayer);
+            }
             var boosts = Add<BoostManager>(Obj("BoostManager"));
             var managers = Obj("Managers");
             var objects = Add<ObjectManager>(managers);
@@ -67,7 +72,7 @@ namespace Host
             }
             ((UnityEvent)Get(zoom, "onActivate")).AddPersistentListener(camera, c => c.UpdateZoom());
             ((UnityEvent)Get(zoom, "onDeactivate")).AddPersistentListener(camera, c => c.UpdateZoom());
-            var background = Add<SpriteRenderer>(Obj("Background"));
+            var background = Add<SpriteRenderer>(Obj("Background"), "sharedMaterial", Resources.Load<Material>("Materials/Set0"));
             var colours = Add<LevelColorSetController>(background.gameObject, "background", new Renderer[] { background });
             var input = Add<PlayerInputController>(Obj("PlayerInput"), "inputConfig", Cfg<PlayerInputConfig>("PlayerInputConfig"));
             var slowTime = Cfg<SlowTimeConfig>("SlowTimeConfig");
@@ -76,13 +81,15 @@ namespace Host
                 "config", Cfg<SpawnerConfig>("SpawnerConfig"), "trackConfig", trackConfig, "bossSpawnConfig", Cfg<BossSpawnConfig>("BossSpawnConfig"));
             var distance = Add<DistanceCounter>(Obj("DistanceCounter"));
             CollectArea("CollectAreaTop", 12f, 1 << GameplayPrefabs.ProjectileLayer);
-            CollectArea("CollectAreaBottom", -7f, (1 << GameplayPrefabs.ProjectileLayer) | (1 << GameplayPrefabs.TrackLayer));
+            CollectArea("CollectAreaBottom", -7f, (1 << GameplayPrefabs.ProjectileLayer) | (1 << GameplayPrefabs.TrackLayer)
+                | (1 << GameplayPrefabs.PickupLayer));
 
             var canvas = Obj("GameUI");
             Add<Canvas>(canvas);
             Add<RectTransform>(canvas, "sizeDelta", new Vector2(1080f, 1920f));
             var panels = Add<PanelManager>(canvas);
-            Add<ScoreView>(Obj("ScoreView", canvas), "scoreField", Add<TextMeshProUGUI>(Obj("Score", canvas)));
+            var score = Obj("Score", canvas);
+            Add<ScoreView>(score, "scoreField", Add<TextMeshProUGUI>(score));
             var highscore = Add<HighscoreWidget>(Obj("Highscore", canvas, false));
             Add<TextMeshProUGUI>(highscore.gameObject).text = "New highscore!";
             Lifetime.After(highscore.gameObject, 2f, highscore, h => h.Hide());

@@ -1,13 +1,35 @@
 // Stand-in for UnityEngine's 2D physics (Unity engine, not available here): Collider2D, BoxCollider2D,
 // CircleCollider2D, Rigidbody2D, Collision2D. No simulation: after each fixed step enabled colliders on
 // active objects are tested for overlap (boxes as world-aligned bounds, circles); a pair with a
-// Rigidbody2D on at least one side that starts touching sends OnCollisionEnter2D to both sides.
+// Rigidbody2D on at least one side that starts touching sends OnCollisionEnter2D to both sides, unless
+// Physics2D's layer collision matrix ignores their layers.
 using System;
 using System.Collections.Generic;
 using StandIn;
 
 namespace UnityEngine
 {
+    public static class Physics2D
+    {
+        internal static readonly HashSet<(int, int)> Ignored = new HashSet<(int, int)>();
+
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            var pair = (Math.Min(layer1, layer2), Math.Max(layer1, layer2));
+            if (ignore)
+            {
+                Ignored.Add(pair);
+            }
+            else
+            {
+                Ignored.Remove(pair);
+            }
+        }
+
+        internal static bool Collide(GameObject a, GameObject b) =>
+            !Ignored.Contains((Math.Min(a.layer, b.layer), Math.Max(a.layer, b.layer)));
+    }
+
     public sealed class Rigidbody2D : Component
     {
     }
@@ -54,7 +76,8 @@ namespace UnityEngine
                     var a = shapes[i];
                     var b = shapes[j];
                     if (!a.c.enabledField || !b.c.enabledField || a.c.gameObject == b.c.gameObject
-                        || (a.body == null && b.body == null) || a.body == b.body || !Overlap(a, b))
+                        || (a.body == null && b.body == null) || a.body == b.body
+                        || !Physics2D.Collide(a.c.gameObject, b.c.gameObject) || !Overlap(a, b))
                     {
                         continue;
                     }
@@ -109,6 +132,7 @@ namespace UnityEngine
         {
             all.Clear();
             touching.Clear();
+            Physics2D.Ignored.Clear();
         }
     }
 

@@ -1,5 +1,8 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Core.Application;
 using Core.SceneManagement;
 using FenteRa.Api;
@@ -15,6 +18,64 @@ using Xunit;
 
 namespace Game.Tests
 {
+    // Issue 7 through the start: death and continue (job 18), the summary back to the hub (job 19).
+    public class AfterDeathTests
+    {
+        // A wallet of one hard coin, and the run's commands: a look at the screen and the taps, every second.
+        private static string Dir()
+        {
+            string dir = HostRun.NewDataDir();
+            File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"currency_data\":\"{\\\"list\\\":[{\\\"id\\\":\\\"hard_currency\\\",\\\"amount\\\":1}]}\"}");
+            return dir;
+        }
+
+        private static string Each(int seconds, string taps) =>
+            string.Concat(Enumerable.Repeat("wait 1\nui\n" + string.Concat(taps.Split(';').Select(t => $"click {t}\n")), seconds));
+
+        private static void InOrder(string log, params string[] parts)
+        {
+            int at = 0;
+            foreach (string part in parts)
+            {
+                at = log.IndexOf(part, at, StringComparison.Ordinal);
+                Assert.True(at >= 0, $"'{part}' missing or out of order in:\n{log}");
+            }
+        }
+
+        private static int[] All(string log, string pattern) => Regex.Matches(log, pattern).Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+
+        [Fact]
+        public void ContinueIsPaidFromTheWalletThenTheCountdownEndsTheRun()
+        {
+            // Continue is tapped at every death; once it can't be paid, the countdown runs out.
+            string log = HostRun.Run("wait 3\nclick PlayButton\n" + Each(400, "ContinueButton"), Dir());
+            InOrder(log, "continue_shown", "[ui] panel Continue", "text ContinueTimer: 4", "text ContinueCost: <sprite name=\"HardCurrency\"> 1",
+                "continue_click", "[ui] panel GameHUD", "text ContinueCost: <sprite name=\"HardCurrency\"> 2", "text ContinueTimer: 1",
+                "continue_skip", "[Gameplay] EndGameplay", "[ui] panel SummaryScreen");
+            Assert.Equal(new[] { 1, 0 }, All(log, @"continue_shown .*? hard_currency=(\d+)").Take(2));
+        }
+
+        [Fact]
+        public void TheSummaryTalliesLevelsUpDoublesAndPaysThenTheHubKeepsTheNewWalletAndLevel()
+        {
+            // The first death is continued (the run then picks up coins), the second skipped; each step waits for its tap.
+            string dir = Dir();
+            string log = HostRun.Run("wait 3\nclick PlayButton\n" + Each(150, "ContinueButton") + Each(150, "SkipContinueButton")
+                + "click MotivationNextButton\n" + Each(4, "LevelRewardOk").Replace("wait 1", "wait 4")
+                + "click DoubleCoinsButton\nwait 2\nui\nclick ExitSummaryButton\nwait 2.5\nui\nclick BonusWatchAdButton\nwait 3\nui\nquit\n", dir);
+            int total = All(log, @"TotalScoreValue: (\d+)").Last();
+            Assert.Equal(total, All(log, @"DistanceScoreValue: (\d+)").Last() + All(log, @"EnemiesScoreValue: (\d+)").Last());
+            var coins = All(log, @"SoftCurrencyValue: (\d+)");
+            Assert.True(coins[0] > 0 && coins.Last() == 2 * coins[0]);
+            InOrder(log, "continue_skip", "motivation_shown", $"TotalScoreValue: {total}", "level_up", "text LevelRewardCount: 50",
+                "text LevelValue: 2", "Rewarded completed", "bonus_shown", "text BonusRewardAmount: 4", "bonus_granted",
+                "[scene] unloaded Gameplay", "[scene] loaded HUB");
+            var saved = Regex.Match(log, @"bonus_close .*?(soft_currency=\d+ hard_currency=\d+) .*?(player_level=[1-9]\d*)");
+            Assert.True(saved.Success);
+            InOrder(HostRun.Run("wait 3\nui\n", dir), "launch sku", saved.Groups[1].Value, saved.Groups[2].Value);
+        }
+    }
+
     // Issue 7, the rules under jobs 18 and 19, in-process on the run as the start builds it.
     [Collection("Player")]
     public class AfterDeathRuleTests

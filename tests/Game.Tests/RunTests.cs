@@ -88,7 +88,9 @@ namespace Game.Tests
         public void APortalStopsTheRunWhileTheColourSetChanges()
         {
             // The portal comes at 20 points; while it plays the distance stands still, then the run goes on.
-            int[] s = Scores(HostRun.Run(Play + "wait 6\npress 540 900\n" + Watch(20)));
+            string log = HostRun.Run(Play + "wait 6\npress 540 900\n" + Watch(20));
+            InOrder(log, "[ui] background Set0", "[ui] background Portal", "[ui] background Set1");
+            int[] s = Scores(log);
             int start = Array.FindIndex(s, x => x >= 20);
             int still = Enumerable.Range(start, s.Length - start - 3).First(i => s[i] == s[i + 1] && s[i + 1] == s[i + 2]);
             Assert.True(s.Last() > s[still]);
@@ -147,6 +149,7 @@ namespace Game.Tests
             Assert.Equal(15f, Hit<PlayerAgent>(20f, Team.Enemy));
             Assert.Equal(20f, Hit<PlayerAgent>(30f, Team.Friend));
             ((Dictionary<BoostType, BoostItem>)Get(boosts, "activeBoosts"))[BoostType.Nitro] = new BoostItem();
+            ((Dictionary<BoostType, float>)Get(boosts, "boostTimers"))[BoostType.Nitro] = 9f;
             Assert.Equal(20f, Hit<PlayerAgent>(40f, Team.Enemy));
             // Players listen to a static boost event until disabled.
             bodies.ForEach(b => b.SetActive(false));
@@ -203,6 +206,8 @@ namespace Game.Tests
             Set(config, "boosts", new List<BoostUpgradeConfig> { nitro });
             BoostManager boosts = Core();
             Set(boosts, "config", config);
+            // Objects of earlier in-process runs were dropped without OnDestroy, so they may still listen.
+            typeof(BoostManager).GetField(nameof(BoostManager.OnBoostDeactivated), BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             var ended = new List<BoostType>();
             Action<BoostType, BoostItem> onEnd = (t, _) => ended.Add(t);
             BoostManager.OnBoostDeactivated += onEnd;
