@@ -53,7 +53,8 @@ namespace Host
             var project = Add<ProjectContext>(context);
             project.Installers.Add(Add<MetaInstaller>(context));
 
-            var analytics = Obj("Analytics");
+            // Under the project context, so they outlive the boot scenes as its prefab's children would.
+            var analytics = Obj("Analytics", context);
             Add<LevelingAnalytics>(analytics);
             Add<PurchaseAnalytics>(analytics);
             Add<UpgradesAnalytics>(analytics);

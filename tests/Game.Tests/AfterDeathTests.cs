@@ -70,6 +70,8 @@ namespace Game.Tests
             InOrder(log, "continue_skip", "motivation_shown", $"TotalScoreValue: {total}", "level_up", "text LevelRewardCount: 50",
                 "text LevelValue: 2", "Rewarded completed", "bonus_shown", "text BonusRewardAmount: 4", "bonus_granted",
                 "[scene] unloaded Gameplay", "[scene] loaded HUB");
+            // Nothing of the run outlives it into the hub.
+            Assert.DoesNotContain("Exception", log);
             var saved = Regex.Match(log, @"bonus_close .*?(soft_currency=\d+ hard_currency=\d+) .*?(player_level=[1-9]\d*)");
             Assert.True(saved.Success);
             InOrder(HostRun.Run("wait 3\nui\n", dir), "launch sku", saved.Groups[1].Value, saved.Groups[2].Value);

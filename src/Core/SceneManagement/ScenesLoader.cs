@@ -4,7 +4,8 @@ using UnityEngine.SceneManagement;
 namespace Core.SceneManagement
 {
     /// <summary>
-    /// The boot scenes stay loaded; the hub and the gameplay scene replace each other additively.
+    /// The hub and the gameplay scene replace every loaded scene; what lives on across them is kept
+    /// by DontDestroyOnLoad, and objects made at run time go and unload with the scene.
     /// </summary>
     public static class ScenesLoader
     {
@@ -19,21 +20,15 @@ namespace Core.SceneManagement
 
         public static void LoadGameplay()
         {
-            Switch(HUB, Gameplay);
+            SceneManager.LoadSceneAsync(Gameplay);
         }
 
         public static void TryLoadHub()
         {
             if (IsGameplayScene)
             {
-                Switch(Gameplay, HUB);
+                SceneManager.LoadSceneAsync(HUB);
             }
-        }
-
-        private static void Switch(string from, string to)
-        {
-            SceneManager.UnloadSceneAsync(from);
-            SceneManager.LoadSceneAsync(to, LoadSceneMode.Additive);
         }
     }
 }
