@@ -74,13 +74,7 @@ namespace StandIn
             Engine.Broadcast("OnApplicationQuit");
             foreach (SceneData scene in SceneData.Loaded.ToArray())
             {
-                foreach (GameObject go in scene.objects.ToArray())
-                {
-                    if (go.transform.parent == null)
-                    {
-                        Engine.DestroyNow(go);
-                    }
-                }
+                scene.DestroyObjects();
             }
             PlayerPrefs.Save();
         }

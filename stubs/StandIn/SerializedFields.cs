@@ -43,7 +43,7 @@ namespace StandIn
 
         // Unity never leaves a saved field null: strings become "", lists and arrays empty, [Serializable]
         // class values new instances (recursively); UnityEngine.Object references stay null.
-        public static void FillNulls(object target) => FillNulls(target, 0);
+        internal static void FillNulls(object target) => FillNulls(target, 0);
 
         private static void FillNulls(object target, int depth)
         {

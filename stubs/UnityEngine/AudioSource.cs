@@ -8,11 +8,9 @@ namespace UnityEngine
         public bool mute;
         public bool loop;
 
-        public bool isPlaying { get; private set; }
-
-        public void Play() => isPlaying = clip != null;
-
-        public void Stop() => isPlaying = false;
+        public void Play()
+        {
+        }
 
         public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f)
         {

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's coroutines and yield instructions (Unity engine, not available here):
-// Coroutine, YieldInstruction, WaitForSeconds(Realtime), WaitUntil, WaitWhile, WaitForEndOfFrame,
+// Coroutine, YieldInstruction, WaitForSeconds(Realtime), WaitUntil, WaitForEndOfFrame,
 // CustomYieldInstruction, AsyncOperation; resumed by the loop after Update and at the end of the frame.
 using System;
 using System.Collections;
@@ -58,18 +58,6 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting => predicate();
     }
 
     public class WaitForSecondsRealtime : CustomYieldInstruction

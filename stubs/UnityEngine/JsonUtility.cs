@@ -55,12 +55,6 @@ namespace UnityEngine
             return ReadInto(doc.RootElement, SerializedFields.New(type), 0);
         }
 
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            using var doc = JsonDocument.Parse(json, Options);
-            ReadInto(doc.RootElement, objectToOverwrite, 0);
-        }
-
         private static void WriteObject(Utf8JsonWriter w, object obj, int depth)
         {
             (obj as ISerializationCallbackReceiver)?.OnBeforeSerialize();

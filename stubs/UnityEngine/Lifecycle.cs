@@ -13,7 +13,7 @@ namespace StandIn
 {
     internal static class Engine
     {
-        private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        private static readonly Dictionary<string, Dictionary<Type, MethodInfo>> methods = new Dictionary<string, Dictionary<Type, MethodInfo>>();
         internal static readonly List<MonoBehaviour> alive = new List<MonoBehaviour>();
         private static readonly List<MonoBehaviour> startQueue = new List<MonoBehaviour>();
         private static readonly List<Object> toDestroy = new List<Object>();
@@ -131,8 +131,7 @@ namespace StandIn
                 Coroutines.StopAll(mb);
                 if (mb.onEnableSent)
                 {
-                    mb.onEnableSent = false;
-                    Send(mb, "OnDisable");
+                    SendOnDisable(mb);
                 }
             }
         }
@@ -147,10 +146,15 @@ namespace StandIn
                 }
                 else if (!mb.enabledField && mb.onEnableSent)
                 {
-                    mb.onEnableSent = false;
-                    Send(mb, "OnDisable");
+                    SendOnDisable(mb);
                 }
             }
+        }
+
+        private static void SendOnDisable(MonoBehaviour mb)
+        {
+            mb.onEnableSent = false;
+            Send(mb, "OnDisable");
         }
 
         internal static void MarkForDestroy(Object obj, float delay)
@@ -211,11 +215,7 @@ namespace StandIn
                     {
                         Sleep(c);
                     }
-                    if (c is MonoBehaviour mb && mb.awoken)
-                    {
-                        Send(mb, "OnDestroy");
-                        alive.Remove(mb);
-                    }
+                    SendOnDestroy(c);
                     c.gameObject.components.Remove(c);
                     c.destroyed = true;
                     break;
@@ -230,16 +230,21 @@ namespace StandIn
             tree.Add(go);
             foreach (Component c in go.components.ToList())
             {
-                if (c is MonoBehaviour mb && mb.awoken)
-                {
-                    Coroutines.StopAll(mb);
-                    Send(mb, "OnDestroy");
-                    alive.Remove(mb);
-                }
+                SendOnDestroy(c);
             }
             foreach (Transform child in go.transform.children.ToList())
             {
                 SendDestroy(child.gameObject, tree);
+            }
+        }
+
+        private static void SendOnDestroy(Component c)
+        {
+            if (c is MonoBehaviour mb && mb.awoken)
+            {
+                Coroutines.StopAll(mb);
+                Send(mb, "OnDestroy");
+                alive.Remove(mb);
             }
         }
 
@@ -263,11 +268,13 @@ namespace StandIn
 
         internal static void RunUpdates(string message)
         {
+            Dictionary<Type, MethodInfo> byType = MethodsNamed(message);
             foreach (MonoBehaviour mb in alive.ToArray())
             {
-                if (mb.started && mb.isActiveAndEnabled)
+                // Most behaviours lack the method: that lookup goes before isActiveAndEnabled's walk up the hierarchy.
+                if (mb.started && Find(byType, mb.GetType(), message, 0) is MethodInfo m && mb.isActiveAndEnabled)
                 {
-                    Send(mb, message);
+                    Invoke(mb, m, Array.Empty<object>());
                 }
             }
         }
@@ -298,11 +305,12 @@ namespace StandIn
 
         internal static object Send(MonoBehaviour mb, string message, params object[] args)
         {
-            MethodInfo m = Find(mb.GetType(), message, args.Length);
-            if (m == null)
-            {
-                return null;
-            }
+            MethodInfo m = Find(MethodsNamed(message), mb.GetType(), message, args.Length);
+            return m == null ? null : Invoke(mb, m, args);
+        }
+
+        private static object Invoke(MonoBehaviour mb, MethodInfo m, object[] args)
+        {
             try
             {
                 return m.Invoke(mb, args);
@@ -314,16 +322,26 @@ namespace StandIn
             }
         }
 
-        private static MethodInfo Find(Type type, string message, int argCount)
+        // The message's method of each type (null when it has none).
+        private static Dictionary<Type, MethodInfo> MethodsNamed(string message)
         {
-            if (!methods.TryGetValue((type, message), out MethodInfo found))
+            if (!methods.TryGetValue(message, out var byType))
+            {
+                methods[message] = byType = new Dictionary<Type, MethodInfo>();
+            }
+            return byType;
+        }
+
+        private static MethodInfo Find(Dictionary<Type, MethodInfo> byType, Type type, string message, int argCount)
+        {
+            if (!byType.TryGetValue(type, out MethodInfo found))
             {
                 for (Type t = type; found == null && t != typeof(MonoBehaviour); t = t.BaseType)
                 {
                     found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                         .FirstOrDefault(m => m.Name == message && m.GetParameters().Length == argCount && !m.IsGenericMethod);
                 }
-                methods[(type, message)] = found;
+                byType[type] = found;
             }
             return found;
         }

@@ -66,7 +66,7 @@ namespace UnityEngine
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             var found = new List<T>();
-            foreach (SceneData scene in SceneData.Loaded.ToList())
+            foreach (SceneData scene in SceneData.Loaded)
             {
                 foreach (GameObject go in scene.objects)
                 {
@@ -106,10 +106,7 @@ namespace UnityEngine
                 root.name = source.name + "(Clone)";
                 foreach (var pair in map)
                 {
-                    if (!(pair.Key is GameObject) && !(pair.Key is Transform))
-                    {
-                        CopyFields(pair.Key, (Object)pair.Value, map);
-                    }
+                    CopyFields(pair.Key, pair.Value, map);
                 }
                 if (parent != null)
                 {
@@ -123,14 +120,12 @@ namespace UnityEngine
         private static GameObject CloneTree(GameObject source, SceneData scene, Dictionary<Object, Object> map)
         {
             var go = new GameObject(source.name, scene);
-            go.layer = source.layer;
-            go.tag = source.tag;
             go.activeSelfField = source.activeSelfField;
             map[source] = go;
             Transform st = source.transform;
-            if (st is RectTransform srt)
+            if (st is RectTransform)
             {
-                go.AddComponent<RectTransform>().CopyRect(srt);
+                go.AddComponent<RectTransform>();
             }
             go.transform.CopyLocal(st);
             map[st] = go.transform;

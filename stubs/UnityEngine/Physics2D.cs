@@ -46,11 +46,7 @@ namespace UnityEngine
         private static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         private static readonly List<Collider2D> all = new List<Collider2D>();
 
-        public Vector2 offset;
-
         public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>(true);
-
-        internal Vector2 Center => transform.TransformPoint(offset);
 
         internal override void OnActiveChanged(bool active)
         {
@@ -148,7 +144,7 @@ namespace UnityEngine
             max = new Vector2(float.MinValue, float.MinValue);
             for (int i = 0; i < 4; i++)
             {
-                var corner = new Vector2(offset.x + size.x * ((i & 1) - 0.5f), offset.y + size.y * ((i >> 1) - 0.5f));
+                var corner = new Vector2(size.x * ((i & 1) - 0.5f), size.y * ((i >> 1) - 0.5f));
                 Vector2 w = transform.TransformPoint(corner);
                 min = new Vector2(Math.Min(min.x, w.x), Math.Min(min.y, w.y));
                 max = new Vector2(Math.Max(max.x, w.x), Math.Max(max.y, w.y));
@@ -163,7 +159,7 @@ namespace UnityEngine
 
         internal override bool IsCircle(out Vector2 center, out float radius, out Vector2 min, out Vector2 max)
         {
-            center = Center;
+            center = transform.position;
             Vector3 s = transform.lossyScale;
             radius = this.radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y));
             min = max = default;

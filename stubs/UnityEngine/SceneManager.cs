@@ -26,8 +26,7 @@ namespace UnityEngine.SceneManagement
 
         public bool isLoaded => data != null && data.loaded;
 
-        public GameObject[] GetRootGameObjects() =>
-            data == null ? new GameObject[0] : data.objects.Where(g => g.transform.parent == null).ToArray();
+        public GameObject[] GetRootGameObjects() => data == null ? new GameObject[0] : data.Roots().ToArray();
     }
 
     public static class SceneManager
@@ -38,11 +37,7 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation UnloadSceneAsync(string sceneName) =>
             SceneData.Queue(() => SceneData.Unload(sceneName));
 
-        public static Scene GetSceneByName(string name) => new Scene(SceneData.Loaded.FirstOrDefault(s => s.name == name && !s.isDontDestroy));
-
-        public static int sceneCount => SceneData.Loaded.Count(s => s.loaded && !s.isDontDestroy);
-
-        public static Scene GetSceneAt(int index) => new Scene(SceneData.Loaded.Where(s => s.loaded && !s.isDontDestroy).ElementAt(index));
+        public static Scene GetSceneByName(string name) => new Scene(SceneData.Named(name));
     }
 }
 
@@ -65,14 +60,17 @@ namespace StandIn
         internal readonly List<GameObject> objects = new List<GameObject>();
         internal bool loaded;
         internal bool live;
-        internal bool isDontDestroy;
 
         private SceneData(string name)
         {
             this.name = name;
         }
 
+        internal bool isDontDestroy => this == dontDestroy;
+
         internal static SceneData Active => Loaded.FirstOrDefault(s => !s.isDontDestroy && s.loaded);
+
+        internal static SceneData Named(string name) => Loaded.FirstOrDefault(s => s.name == name && !s.isDontDestroy);
 
         // Where a new GameObject goes: nowhere inside a prefab scope, else the scene being built, else the active one.
         internal static SceneData ForNewObject()
@@ -85,15 +83,25 @@ namespace StandIn
             {
                 return Building;
             }
-            if (Active == null)
+            SceneData active = Active;
+            if (active == null)
             {
-                var untitled = new SceneData("Untitled") { loaded = true, live = true };
-                Loaded.Add(untitled);
+                active = new SceneData("Untitled") { loaded = true, live = true };
+                Loaded.Add(active);
             }
-            return Active;
+            return active;
         }
 
-        internal int RootIndex(GameObject go) => objects.Where(g => g.transform.parent == null).ToList().IndexOf(go);
+        internal List<GameObject> Roots() => objects.FindAll(g => g.transform.parent == null);
+
+        // Destroys the objects now, root by root (OnDisable, OnDestroy).
+        internal void DestroyObjects()
+        {
+            foreach (GameObject root in Roots())
+            {
+                Engine.DestroyNow(root);
+            }
+        }
 
         internal static void Move(GameObject go, SceneData to)
         {
@@ -114,7 +122,7 @@ namespace StandIn
             }
             if (dontDestroy == null)
             {
-                dontDestroy = new SceneData("DontDestroyOnLoad") { loaded = true, live = true, isDontDestroy = true };
+                dontDestroy = new SceneData("DontDestroyOnLoad") { loaded = true, live = true };
                 Loaded.Add(dontDestroy);
             }
             Move(root, dontDestroy);
@@ -179,15 +187,12 @@ namespace StandIn
 
         internal static void Unload(string sceneName)
         {
-            SceneData scene = Loaded.FirstOrDefault(s => s.name == sceneName && !s.isDontDestroy);
+            SceneData scene = Named(sceneName);
             if (scene == null)
             {
                 return;
             }
-            foreach (GameObject go in scene.objects.Where(g => g.transform.parent == null).ToList())
-            {
-                Engine.DestroyNow(go);
-            }
+            scene.DestroyObjects();
             scene.loaded = false;
             Loaded.Remove(scene);
             Console.WriteLine($"[scene] unloaded {sceneName}");

@@ -12,7 +12,6 @@ namespace UnityEngine
         public static float fixedDeltaTime = 0.02f;
         public static int frameCount { get; internal set; }
         public static float time => (float)scaled;
-        public static float unscaledTime => (float)unscaled;
         public static float realtimeSinceStartup => (float)unscaled;
 
         internal static void Reset()

@@ -80,18 +80,16 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => children[index];
 
-        public int GetSiblingIndex() => parentField == null ? gameObject.sceneData?.RootIndex(gameObject) ?? 0 : parentField.children.IndexOf(this);
+        public int GetSiblingIndex() => parentField == null ? gameObject.sceneData?.Roots().IndexOf(gameObject) ?? 0 : parentField.children.IndexOf(this);
 
-        private void SetSiblingIndex(int index)
+        public void SetAsLastSibling()
         {
             if (parentField != null)
             {
                 parentField.children.Remove(this);
-                parentField.children.Insert(System.Math.Clamp(index, 0, parentField.children.Count), this);
+                parentField.children.Add(this);
             }
         }
-
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
         private bool IsChildOf(Transform other)
         {
@@ -178,7 +176,6 @@ namespace UnityEngine
         public Vector2 sizeDelta;
         public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
         // The anchor point is taken as the parent's origin, so this is the local position.
         public Vector2 anchoredPosition
@@ -187,28 +184,12 @@ namespace UnityEngine
             set => localPosition = new Vector3(value.x, value.y, localPosition.z);
         }
 
-        public Rect rect
-        {
-            get
-            {
-                Vector2 size = Size;
-                return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
-            }
-        }
-
-        private Vector2 Size
-        {
-            get
-            {
-                Vector2 parentSize = parent is RectTransform p ? p.Size : Vector2.zero;
-                return new Vector2(sizeDelta.x + (anchorMax.x - anchorMin.x) * parentSize.x,
-                    sizeDelta.y + (anchorMax.y - anchorMin.y) * parentSize.y);
-            }
-        }
+        // The pivot is the middle; nothing sets the anchors apart, so the size is sizeDelta.
+        public Rect rect => new Rect(-0.5f * sizeDelta.x, -0.5f * sizeDelta.y, sizeDelta.x, sizeDelta.y);
 
         public Vector2 offsetMin
         {
-            get => anchoredPosition - new Vector2(sizeDelta.x * pivot.x, sizeDelta.y * pivot.y);
+            get => anchoredPosition - sizeDelta * 0.5f;
             set
             {
                 Vector2 max = offsetMax;
@@ -218,7 +199,7 @@ namespace UnityEngine
 
         public Vector2 offsetMax
         {
-            get => anchoredPosition + new Vector2(sizeDelta.x * (1f - pivot.x), sizeDelta.y * (1f - pivot.y));
+            get => anchoredPosition + sizeDelta * 0.5f;
             set
             {
                 Vector2 min = offsetMin;
@@ -229,15 +210,7 @@ namespace UnityEngine
         private void SetOffsets(Vector2 min, Vector2 max)
         {
             sizeDelta = max - min;
-            anchoredPosition = min + new Vector2(sizeDelta.x * pivot.x, sizeDelta.y * pivot.y);
-        }
-
-        internal void CopyRect(RectTransform from)
-        {
-            sizeDelta = from.sizeDelta;
-            anchorMin = from.anchorMin;
-            anchorMax = from.anchorMax;
-            pivot = from.pivot;
+            anchoredPosition = min + sizeDelta * 0.5f;
         }
     }
 }

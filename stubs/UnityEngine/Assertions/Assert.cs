@@ -1,23 +1,8 @@
-// Stand-in for UnityEngine.Assertions (Unity engine, not available here): a failed assertion throws.
-using System;
-
+// Stand-in for UnityEngine.Assertions (Unity engine, not available here): the game imports the namespace
+// but calls no assertion.
 namespace UnityEngine.Assertions
 {
-    public class AssertionException : Exception
-    {
-        public AssertionException(string message) : base(message)
-        {
-        }
-    }
-
     public static class Assert
     {
-        public static void IsTrue(bool condition, string message = null)
-        {
-            if (!condition)
-            {
-                throw new AssertionException(message ?? "Assertion failed: value was false");
-            }
-        }
     }
 }
