@@ -78,11 +78,6 @@ namespace DG.Tweening
             return a + (b - a) * k;
         }
 
-        internal static Vector3 Lerp(Vector3 a, Vector3 b, float k)
-        {
-            return a + (b - a) * k;
-        }
-
         internal static Color Lerp(Color a, Color b, float k)
         {
             return a + (b - a) * k;

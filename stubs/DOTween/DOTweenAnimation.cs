@@ -20,7 +20,6 @@ namespace DG.Tweening
         public float duration = 1f;
         public float delay;
         public Ease easeType = Ease.OutQuad;
-        public bool isFrom;
         public float endValueFloat;
         public Vector3 endValueV3;
         public Color endValueColor;
@@ -70,10 +69,6 @@ namespace DG.Tweening
             tween.delay = delay;
             tween.ease = easeType;
             tween.autoKill = false;
-            if (isFrom)
-            {
-                tween.From();
-            }
             tween.Pause();
             return tween;
         }

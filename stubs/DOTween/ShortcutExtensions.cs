@@ -17,7 +17,7 @@ namespace DG.Tweening
         internal static Tweener VectorTween(object target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue,
             float duration)
         {
-            return DOTween.Make<Vector3, VectorOptions>(target, getter, setter, endValue, duration, DOTween.Lerp);
+            return DOTween.Make<Vector3, VectorOptions>(target, getter, setter, endValue, duration, Vector3.LerpUnclamped);
         }
 
         internal static Tweener ColorTween(object target, DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)

@@ -221,8 +221,6 @@ namespace DG.Tweening
     {
         internal abstract void Apply(float k);
 
-        internal abstract void From();
-
         internal override void Render(float seconds)
         {
             Apply(Evaluate(duration > 0f ? seconds / duration : 1f));
@@ -328,13 +326,6 @@ namespace DG.Tweening.Core
         internal override void Apply(float k)
         {
             setter(lerp(startValue, endValue, k));
-        }
-
-        internal override void From()
-        {
-            var current = getter();
-            setter((T1)(object)endValue);
-            endValue = (T2)(object)current;
         }
     }
 }

@@ -30,6 +30,7 @@ namespace SELNOMEX.Ads.API
                 available = true;
                 Interstitial.Drop();
                 Rewarded.Drop();
+                AdFrames.Pending.Clear();
             };
         }
 
@@ -95,7 +96,6 @@ namespace SELNOMEX.Ads.Implementation
         internal void Drop()
         {
             showing = false;
-            AdFrames.Pending.Clear();
         }
 
         private void End()

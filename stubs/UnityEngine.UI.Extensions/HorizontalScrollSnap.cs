@@ -16,17 +16,11 @@ namespace UnityEngine.UI.Extensions
         public Transform Pagination;
         public SelectionPageChangedEvent OnSelectionPageChangedEvent = new SelectionPageChangedEvent();
         public int _currentPage;
-        [SerializeField] private int startingScreen;
 
         // Setting it moves to that page at once, without events (GaragePanel sets it on enable).
         public int StartingScreen
         {
-            get { return startingScreen; }
-            set
-            {
-                startingScreen = value;
-                _currentPage = value;
-            }
+            set { _currentPage = value; }
         }
 
         public int CurrentPage => _currentPage;

@@ -6,7 +6,6 @@ namespace UnityEngine.UI
     public abstract class Graphic : MonoBehaviour
     {
         public Color color = new Color(1f, 1f, 1f, 1f);
-        public bool raycastTarget = true;
         public Material material;
     }
 
