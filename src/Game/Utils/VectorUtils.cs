@@ -15,5 +15,13 @@ namespace Game.Utils
             vector.y = y;
             return vector;
         }
+
+        /// <summary>
+        /// Replaces the coordinates given and keeps the ones left null.
+        /// </summary>
+        public static Vector2 Modify(this Vector2 vector, float? x = null, float? y = null)
+        {
+            return new Vector2(x ?? vector.x, y ?? vector.y);
+        }
     }
 }
