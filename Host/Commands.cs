@@ -53,14 +53,15 @@ namespace Host
             if (slider != null) Report(slider.Slide(value), name);
         }
 
-        // Active objects, leaving out the pages of a scroll snap other than its current one (off screen).
-        private static T[] Shown<T>() where T : Behaviour
-        {
-            var hidden = Object.FindObjectsOfType<HorizontalScrollSnap>().Where(s => s.isActiveAndEnabled)
+        // The pages of active scroll snaps other than their current one (off screen).
+        private static HashSet<Transform> OffScreenPages() =>
+            Object.FindObjectsOfType<HorizontalScrollSnap>().Where(s => s.isActiveAndEnabled)
                 .SelectMany(s => Children(s.Content != null ? s.Content : s.transform).Where(p => p != s.CurrentPageObject()))
                 .ToHashSet();
-            return Object.FindObjectsOfType<T>().Where(c => c.isActiveAndEnabled && !Above(c.transform, hidden)).ToArray();
-        }
+
+        // Active objects, leaving out those on off-screen pages.
+        private static T[] Shown<T>(HashSet<Transform> hidden) where T : Behaviour =>
+            Object.FindObjectsOfType<T>().Where(c => c.isActiveAndEnabled && !Above(c.transform, hidden)).ToArray();
 
         private static IEnumerable<Transform> Children(Transform t) => Enumerable.Range(0, t.childCount).Select(t.GetChild);
 
@@ -69,13 +70,14 @@ namespace Host
 
         public static void Ui()
         {
-            foreach (var panel in Shown<PanelBase>())
+            var hidden = OffScreenPages();
+            foreach (var panel in Shown<PanelBase>(hidden))
                 Console.WriteLine($"[ui] panel {panel.name}");
-            foreach (var snap in Shown<HorizontalScrollSnap>())
+            foreach (var snap in Shown<HorizontalScrollSnap>(hidden))
                 Console.WriteLine($"[ui] page {snap.name} {snap.CurrentPage} {snap.CurrentPageObject().name}");
-            foreach (var text in Shown<TMP_Text>().Where(t => !string.IsNullOrEmpty(t.text)))
+            foreach (var text in Shown<TMP_Text>(hidden).Where(t => !string.IsNullOrEmpty(t.text)))
                 Console.WriteLine($"[ui] text {text.name}: {text.text.Replace("\n", " | ")}");
-            foreach (var control in Shown<Selectable>())
+            foreach (var control in Shown<Selectable>(hidden))
             {
                 string state = control switch
                 {
@@ -85,7 +87,7 @@ namespace Host
                 };
                 Console.WriteLine($"[ui] {control.GetType().Name.ToLowerInvariant()} {control.name}{state}{(control.interactable ? "" : " (not interactable)")}");
             }
-            foreach (var background in Shown<Renderer>().Where(r => r.name == "Background"))
+            foreach (var background in Shown<Renderer>(hidden).Where(r => r.name == "Background"))
                 Console.WriteLine($"[ui] background {(background.sharedMaterial != null ? background.sharedMaterial.name : "none")}");
         }
 

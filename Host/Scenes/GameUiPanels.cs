@@ -17,6 +17,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
+using static Host.UiParts;
 using static Host.Wire;
 
 namespace Host
@@ -35,22 +36,11 @@ namespace Host
             Add<SceneContext>(Obj("GameplaySceneContext"));
         }
 
-        private static TextMeshProUGUI Text(string name, Transform parent) => Add<TextMeshProUGUI>(Obj(name, parent));
-
-        private static Button Button(string name, Transform parent) => Add<Button>(Obj(name, parent));
-
         private static T Panel<T>(string id, Transform parent, bool startsOpen = false) where T : PanelBase
         {
             var go = Obj(id, parent, startsOpen);
             Add<GameObjectView>(go);
             return Add<T>(go, "id", id, "startsOpen", startsOpen);
-        }
-
-        private static T View<T>(string name, Transform parent) where T : UIElement
-        {
-            var go = Obj(name, parent, false);
-            Add<GameObjectView>(go);
-            return Add<T>(go);
         }
 
         private static void Hud(Transform parent)

@@ -82,16 +82,10 @@ namespace Host
             var ship = Obj("PlayerShip");
             Add<SpriteRenderer>(ship);
             Add<ManualSpriteAnimation>(ship);
-            var main = Obj("MainGun", ship);
-            main.transform.localPosition = new Vector3(0f, 0.5f);
-            var left = Obj("LeftMuzzle", ship);
-            var right = Obj("RightMuzzle", ship);
-            Add<GunPoint>(main, "type", GunPointType.Main, "origin", main.transform, "muzzleOrigins", new[] { main.transform });
-            Add<GunPoint>(left, "type", GunPointType.SideLeft, "origin", left.transform, "muzzleOrigins", new[] { left.transform });
-            Add<GunPoint>(right, "type", GunPointType.SideRight, "origin", right.transform, "muzzleOrigins", new[] { right.transform });
-            left.transform.localPosition = new Vector3(-0.3f, 0.5f);
-            right.transform.localPosition = new Vector3(0.3f, 0.5f);
-            Add<PlayerViewInitializer>(ship, "leftMuzzleFlash", left.transform, "rightMuzzleFlash", right.transform);
+            GunMount("MainGun", ship, GunPointType.Main, new Vector3(0f, 0.5f), true);
+            var left = GunMount("LeftMuzzle", ship, GunPointType.SideLeft, new Vector3(-0.3f, 0.5f), true);
+            var right = GunMount("RightMuzzle", ship, GunPointType.SideRight, new Vector3(0.3f, 0.5f), true);
+            Add<PlayerViewInitializer>(ship, "leftMuzzleFlash", left, "rightMuzzleFlash", right);
             Add<MuzzleFlash>(ship, "muzzlePrefab", muzzle);
             return ship;
         }
@@ -121,10 +115,17 @@ namespace Host
             var go = Agent<T>(name, size);
             var weapons = Obj("Weapons", go);
             Add<BasicAIWeaponSystem>(weapons);
-            var gun = Obj("Gun", weapons);
-            gun.transform.localPosition = new Vector3(0f, -0.5f);
-            Add<GunPoint>(gun, "type", GunPointType.Main, "origin", gun.transform, "muzzleOrigins", new Transform[0]);
+            GunMount("Gun", weapons, GunPointType.Main, new Vector3(0f, -0.5f), false);
             return go;
+        }
+
+        // A gun point that fires from its own place; with a muzzle, the flash shows there too.
+        private static Transform GunMount(string name, GameObject parent, GunPointType type, Vector3 position, bool muzzle)
+        {
+            var mount = Obj(name, parent).transform;
+            mount.localPosition = position;
+            Add<GunPoint>(mount.gameObject, "type", type, "origin", mount, "muzzleOrigins", muzzle ? new[] { mount } : new Transform[0]);
+            return mount;
         }
 
         private static GameObject Projectile<T>(string name) where T : ProjectileBase

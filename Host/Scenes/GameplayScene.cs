@@ -95,7 +95,7 @@ namespace Host
             Lifetime.After(highscore.gameObject, 2f, highscore, h => h.Hide());
             var hold = Obj("HoldFinger", canvas);
             Add<HoldFingerWindow>(hold, "config", slowTime, "canvasGroup", Add<CanvasGroup>(hold, "alpha", 0f));
-            GameUi.BuildGameUi(canvas.transform);
+            GameUiPanels.Build(canvas.transform);
 
             Add<GameMaster>(Obj("GameMaster"));
             // Made last, so it is destroyed last when the scene unloads: the others read it from OnDestroy.

@@ -21,13 +21,12 @@ using Shared.WindowSystem;
 using Shared.WindowSystem.Popups;
 using Shared.WindowSystem.Views;
 using StandIn;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 using Zenject;
+using static Host.UiParts;
 using static Host.Wire;
-using Object = UnityEngine.Object;
 
 namespace Host
 {
@@ -87,7 +86,7 @@ namespace Host
             Add<MusicToggle>(Add<Toggle>(Obj("MusicToggle", options.transform), "m_IsOn", true).gameObject);
             Add<SfxToggle>(Add<Toggle>(Obj("SoundToggle", options.transform), "m_IsOn", true).gameObject);
             Add<InputSensitivitySlider>(Add<Slider>(Obj("SensitivitySlider", options.transform), "minValue", 0.5f, "maxValue", 2f, "m_Value", 1f).gameObject);
-            Set(options, "moreGamesButton", Button<Object>("MoreGamesButton", options), "RestoreIOSButton", Button<Object>("RestoreButton", options));
+            Set(options, "moreGamesButton", Button("MoreGamesButton", options), "RestoreIOSButton", Button("RestoreButton", options));
             Button<UIElement>("OptionsCloseButton", options, options, p => p.Deactivate());
 
             var energy = Panel<PanelBase>("Energy", root, "Energy");
@@ -122,7 +121,7 @@ namespace Host
         {
             var home = Obj("HomePage", pages);
             return Add<MainHubSubpanel>(home, "tierSlot", TierSlot("HomeTier", home.transform),
-                "playButton", Add<Button>(Obj("PlayButton", home)), "panelManager", panels);
+                "playButton", Button("PlayButton", home), "panelManager", panels);
         }
 
         private static void BuildGarage(Transform pages)
@@ -181,9 +180,8 @@ namespace Host
             var popups = Obj("PopUps");
             var texts = Resources.Load<PopupsConfig>("Configs/UI/PopupsConfig");
 
-            var notEnough = Obj("NotEnoughCurrencyPopup", popups, false);
-            Add<GameObjectView>(notEnough);
-            var notEnoughPopup = Add<NotEnoughCurrencyPopup>(notEnough);
+            var notEnoughPopup = View<NotEnoughCurrencyPopup>("NotEnoughCurrencyPopup", popups);
+            var notEnough = notEnoughPopup.gameObject;
             Text("NotEnoughCurrencyHeader", notEnough, texts.cantAffordHeaderText);
             Text("NotEnoughCurrencyText", notEnough, texts.cantAffordText);
             Button("GoToShopButton", notEnough, notEnoughPopup, p => p.GoToShop());
@@ -193,18 +191,16 @@ namespace Host
             Set(simple, "image", Add<Image>(Obj("SimplePopupImage", simple.gameObject)), "textField", Text("SimplePopupText", simple.gameObject));
             var reward = Popup<LevelRewardPopup>("LevelRewardPopup", popups);
             Set(reward, "icon", Add<Image>(Obj("LevelRewardIcon", reward.gameObject)), "countField", Text("LevelRewardCount", reward.gameObject));
-            var blocking = Obj("BlockingPopup", popups, false);
-            Add<GameObjectView>(blocking);
+            var blocking = View<BlockingPopup>("BlockingPopup", popups);
 
             Add<PopUpsManager>(popups, "simpleImageTextPopup", simple, "levelingRewardPopup", reward,
-                "blockingPopup", Add<BlockingPopup>(blocking), "notEnoughCurrencyPopup", notEnoughPopup, "config", texts);
+                "blockingPopup", blocking, "notEnoughCurrencyPopup", notEnoughPopup, "config", texts);
         }
 
         private static T Popup<T>(string name, GameObject parent) where T : PopUp
         {
-            var go = Obj(name, parent, false);
-            Add<GameObjectView>(go);
-            return Add<T>(go, "headerField", Text(name + "Header", go), "okButton", Button<Object>(name + "OkButton", go));
+            var popup = View<T>(name, parent);
+            return Set(popup, "headerField", Text(name + "Header", popup), "okButton", Button(name + "OkButton", popup));
         }
 
         private static T Panel<T>(string name, Transform parent, string id, bool open = false) where T : PanelBase
@@ -217,55 +213,35 @@ namespace Host
         private static T Panel<T>(string name, Component parent, string id, bool open = false) where T : PanelBase =>
             Panel<T>(name, parent.transform, id, open);
 
-        private static TextMeshProUGUI Text(string name, Component parent, string text = "") => Text(name, parent.gameObject, text);
-
-        private static TextMeshProUGUI Text(string name, GameObject parent, string text = "")
-        {
-            var label = Add<TextMeshProUGUI>(Wire.Obj(name, parent));
-            label.text = text;
-            return label;
-        }
-
         private static CurrencyTextWithSprite Price(string name, GameObject parent) => Add<CurrencyTextWithSprite>(Text(name, parent).gameObject);
-
-        // A button wired in the inspector to call a method of target.
-        private static Button Button<T>(string name, Component parent, T target = null, Action<T> call = null) where T : Object =>
-            Button(name, parent.gameObject, target, call);
-
-        private static Button Button<T>(string name, GameObject parent, T target = null, Action<T> call = null) where T : Object
-        {
-            var button = Add<Button>(Wire.Obj(name, parent));
-            if (call != null) button.onClick.AddPersistentListener(target, call);
-            return button;
-        }
 
         private static UpgradeButton UpgradeButton(string name, GameObject parent)
         {
-            var go = Wire.Obj(name, parent);
+            var go = Obj(name, parent);
             return Add<UpgradeButton>(go, "button", Add<Button>(go));
         }
 
         private static UpgradeWidget Widget(string name, GameObject parent)
         {
-            var go = Wire.Obj(name + "Upgrade", parent);
+            var go = Obj(name + "Upgrade", parent);
             return Add<UpgradeWidget>(go, "upgradeButton", UpgradeButton(name + "UpgradeButton", go),
                 "levelLabel", Text(name + "Level", go), "priceLabel", Price(name + "Price", go));
         }
 
         private static UITierSlot TierSlot(string name, Transform parent)
         {
-            var slot = Wire.Obj(name, parent);
-            var icon = Wire.Obj(name + "Icon", slot);
+            var slot = Obj(name, parent);
+            var icon = Obj(name + "Icon", slot);
             icon.AddComponent<RectTransform>();
             return Add<UITierSlot>(slot, "icon", Add<Image>(icon));
         }
 
         private static T Slot<T>(string name, GameObject parent) where T : UIBaseShopSlot
         {
-            var go = parent == null ? new GameObject(name) : Wire.Obj(name, parent);
+            var go = parent == null ? new GameObject(name) : Obj(name, parent);
             Add<Button>(go);
             return Add<T>(go, "txtTitle", Text(name + "Title", go), "txtPrice", Price(name + "Price", go),
-                "bgSprite", Add<Image>(Wire.Obj(name + "Image", go)));
+                "bgSprite", Add<Image>(Obj(name + "Image", go)));
         }
     }
 }

@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using Core.Application;
 using Core.SceneManagement;
@@ -15,6 +13,7 @@ using Host;
 using SELNOMEX.Ads.API;
 using StandIn;
 using Xunit;
+using static Game.Tests.HostRun;
 
 namespace Game.Tests
 {
@@ -22,27 +21,10 @@ namespace Game.Tests
     public class AfterDeathTests
     {
         // A wallet of one hard coin, and the run's commands: a look at the screen and the taps, every second.
-        private static string Dir()
-        {
-            string dir = HostRun.NewDataDir();
-            File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"currency_data\":\"{\\\"list\\\":[{\\\"id\\\":\\\"hard_currency\\\",\\\"amount\\\":1}]}\"}");
-            return dir;
-        }
+        private static string Dir() => NewDataDir(("currency_data", Currencies(("hard_currency", 1))));
 
         private static string Each(int seconds, string taps) =>
             string.Concat(Enumerable.Repeat("wait 1\nui\n" + string.Concat(taps.Split(';').Select(t => $"click {t}\n")), seconds));
-
-        private static void InOrder(string log, params string[] parts)
-        {
-            int at = 0;
-            foreach (string part in parts)
-            {
-                at = log.IndexOf(part, at, StringComparison.Ordinal);
-                Assert.True(at >= 0, $"'{part}' missing or out of order in:\n{log}");
-            }
-        }
-
-        private static int[] All(string log, string pattern) => Regex.Matches(log, pattern).Select(m => int.Parse(m.Groups[1].Value)).ToArray();
 
         [Fact]
         public void ContinueIsPaidFromTheWalletThenTheCountdownEndsTheRun()
@@ -52,7 +34,7 @@ namespace Game.Tests
             InOrder(log, "continue_shown", "[ui] panel Continue", "text ContinueTimer: 4", "text ContinueCost: <sprite name=\"HardCurrency\"> 1",
                 "continue_click", "[ui] panel GameHUD", "text ContinueCost: <sprite name=\"HardCurrency\"> 2", "text ContinueTimer: 1",
                 "continue_skip", "[Gameplay] EndGameplay", "[ui] panel SummaryScreen");
-            Assert.Equal(new[] { 1, 0 }, All(log, @"continue_shown .*? hard_currency=(\d+)").Take(2));
+            Assert.Equal(new[] { 1, 0 }, Numbers(log, @"continue_shown .*? hard_currency=(\d+)").Take(2));
         }
 
         [Fact]
@@ -63,9 +45,9 @@ namespace Game.Tests
             string log = HostRun.Run("wait 3\nclick PlayButton\n" + Each(150, "ContinueButton") + Each(150, "SkipContinueButton")
                 + "click MotivationNextButton\n" + Each(4, "LevelRewardOk").Replace("wait 1", "wait 4")
                 + "click DoubleCoinsButton\nwait 2\nui\nclick ExitSummaryButton\nwait 2.5\nui\nclick BonusWatchAdButton\nwait 3\nui\nquit\n", dir);
-            int total = All(log, @"TotalScoreValue: (\d+)").Last();
-            Assert.Equal(total, All(log, @"DistanceScoreValue: (\d+)").Last() + All(log, @"EnemiesScoreValue: (\d+)").Last());
-            var coins = All(log, @"SoftCurrencyValue: (\d+)");
+            int total = Numbers(log, @"TotalScoreValue: (\d+)").Last();
+            Assert.Equal(total, Numbers(log, @"DistanceScoreValue: (\d+)").Last() + Numbers(log, @"EnemiesScoreValue: (\d+)").Last());
+            var coins = Numbers(log, @"SoftCurrencyValue: (\d+)");
             Assert.True(coins[0] > 0 && coins.Last() == 2 * coins[0]);
             InOrder(log, "continue_skip", "motivation_shown", $"TotalScoreValue: {total}", "level_up", "text LevelRewardCount: 50",
                 "text LevelValue: 2", "Rewarded completed", "bonus_shown", "text BonusRewardAmount: 4", "bonus_granted",
@@ -86,17 +68,10 @@ namespace Game.Tests
 
         private static int Wallet(string id) => MApi.Economy.GetCurrency(id).amount;
 
-        // Boots to the hub, then loads the run as Play does. The static caches of MApi and App (facades, profile,
-        // configs) are dropped first so they bind to this boot, not an earlier test's.
+        // Boots to the hub, then loads the run as Play does.
         private static void ToTheRun()
         {
-            System.Environment.SetEnvironmentVariable("PLAYER_DATA_DIR", HostRun.NewDataDir());
-            foreach (var cache in new[] { typeof(MApi), typeof(App) }.SelectMany(t => t.GetFields(BindingFlags.NonPublic | BindingFlags.Static)).Where(f => !f.IsLiteral))
-                cache.SetValue(null, null);
-            Player.Reset();
-            Scenes.RegisterAll();
-            Player.Boot("GAMELOADER");
-            Player.Advance(3f);
+            InProcess.BootToHub();
             ScenesLoader.LoadGameplay();
             Player.Advance(1f);
             Ads.GamesInRowWithBonusAdWatched = Ads.GamesInRowWithBonusAdDiscarded = Ads.GamesInRowWithBonusAdBlocked = 0;

@@ -1,28 +1,14 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Game.Tests.HostRun;
 
 namespace Game.Tests
 {
     // Issue 4 through the start: boot, save and restore, energy, dev panel, analytics (jobs 1, 2, 3, 10, 20).
     public class BootTests
     {
-        private static void InOrder(string log, params string[] parts)
-        {
-            int at = 0;
-            foreach (string part in parts)
-            {
-                at = log.IndexOf(part, at, StringComparison.Ordinal);
-                Assert.True(at >= 0, $"'{part}' missing or out of order in:\n{log}");
-            }
-        }
-
-        private static JsonNode Saved(string dir, string key) =>
-            JsonNode.Parse((string)JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json")))[key]);
-
         [Fact]
         public void BootsFromTheLoaderToTheHub()
         {
@@ -55,14 +41,11 @@ namespace Game.Tests
             string dir = HostRun.NewDataDir();
             HostRun.Run("wait 2\nquit\n", dir);
             // Closed 130 s with 1 energy: two points come at the start, the third 50 s later, while open.
-            var prefs = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json")));
             var money = Saved(dir, "currency_data");
             money["list"].AsArray().First(c => (string)c["id"] == "energy")["amount"] = 1;
             var profile = Saved(dir, "player_profile_data");
             profile["lastEnergyRenewTime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 130;
-            prefs["currency_data"] = money.ToJsonString();
-            prefs["player_profile_data"] = profile.ToJsonString();
-            File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), prefs.ToJsonString());
+            Save(dir, ("currency_data", money), ("player_profile_data", profile));
 
             string log = HostRun.Run("wait 1\npause\nresume\nwait 40\npause\nresume\nwait 20\npause\n", dir);
             var fuel = Regex.Matches(log, @"focus_lost .*? fuel=(\d+)").Select(m => m.Groups[1].Value);

@@ -1,17 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using System.Reflection;
 using System.Text.Json.Nodes;
-using Core.Application;
-using FenteRa.Api;
 using FenteRa.Shop.Signals;
 using Host;
 using StandIn;
 using UnityEngine;
 using Xunit;
 using Zenject;
+using static Game.Tests.HostRun;
 
 namespace Game.Tests
 {
@@ -19,40 +15,12 @@ namespace Game.Tests
     public class HubTests
     {
         // A saved wallet and level, with the energy clock at now so low energy stays low.
-        private static string Saved(int soft, int hard, int energy = 5, int level = 0)
-        {
-            string dir = HostRun.NewDataDir();
-            string money = $"{{\"list\":[{{\"id\":\"soft_currency\",\"amount\":{soft}}},{{\"id\":\"hard_currency\",\"amount\":{hard}}},"
-                + $"{{\"id\":\"energy\",\"amount\":{energy}}}]}}";
-            var prefs = new JsonObject
-            {
-                ["currency_data"] = money,
-                ["player_profile_data"] = $"{{\"lastEnergyRenewTime\":{DateTimeOffset.UtcNow.ToUnixTimeSeconds()}}}",
-                ["LevelData"] = $"{{\"level\":{level},\"experience\":0}}",
-            };
-            File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), prefs.ToJsonString());
-            return dir;
-        }
+        private static string Saved(int soft, int hard, int energy = 5, int level = 0) => NewDataDir(
+            ("currency_data", Currencies(("soft_currency", soft), ("hard_currency", hard), ("energy", energy))),
+            ("player_profile_data", new JsonObject { ["lastEnergyRenewTime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() }),
+            ("LevelData", new JsonObject { ["level"] = level, ["experience"] = 0 }));
 
         private static string Run(string commands, string dir = null) => HostRun.Run("wait 3\n" + commands.Replace(';', '\n') + "\n", dir);
-
-        private static void InOrder(string log, params string[] parts)
-        {
-            int at = 0;
-            foreach (string part in parts)
-            {
-                at = log.IndexOf(part, at, StringComparison.Ordinal);
-                Assert.True(at >= 0, $"'{part}' missing or out of order in:\n{log}");
-            }
-        }
-
-        private static int Wallet(string dir, string id)
-        {
-            var prefs = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json")));
-            foreach (var currency in JsonNode.Parse((string)prefs["currency_data"])["list"].AsArray())
-                if ((string)currency["id"] == id) return (int)currency["amount"];
-            return -1;
-        }
 
         [Fact]
         public void TabsMoveBetweenTheFourPagesAndBackOpensTheExitPanel()
@@ -134,16 +102,10 @@ namespace Game.Tests
         [Fact]
         public void OnIosRestoreAsksTheStoreAndItsFailureIsSignalled()
         {
-            System.Environment.SetEnvironmentVariable("PLAYER_DATA_DIR", HostRun.NewDataDir());
-            foreach (var cache in new[] { typeof(MApi), typeof(App) }.SelectMany(t => t.GetFields(BindingFlags.NonPublic | BindingFlags.Static)).Where(f => !f.IsLiteral))
-                cache.SetValue(null, null);
-            Player.Reset();
             Application.platform = RuntimePlatform.IPhonePlayer;
             try
             {
-                Scenes.RegisterAll();
-                Player.Boot("GAMELOADER");
-                Player.Advance(3f);
+                InProcess.BootToHub();
                 var failed = new List<OnRestoreFailureSignal>();
                 ProjectContext.Instance.Container.Resolve<SignalBus>().Subscribe<OnRestoreFailureSignal>(failed.Add);
                 Commands.Click("OptionsButton");

@@ -20,20 +20,13 @@ using Zenject;
 
 namespace Game.Tests
 {
-    // In-process tests share the engine stand-in's static state: they run alone, one after another.
-    [CollectionDefinition("Player", DisableParallelization = true)]
-    public class PlayerCollection
-    {
-    }
-
     // Issue 3: the meta models as MetaInstaller binds them in the project context, after ConfigInitializer ran.
     [Collection("Player")]
     public class MetaTests
     {
         private static DiContainer Meta(string dataDir = null)
         {
-            System.Environment.SetEnvironmentVariable("PLAYER_DATA_DIR", dataDir ?? HostRun.NewDataDir());
-            Player.Reset();
+            InProcess.Fresh(dataDir);
             BootScenes.Register();
             Player.Boot("CONFIGS_INIT");
             Player.RegisterScene("META", () =>

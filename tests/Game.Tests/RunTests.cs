@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Text.RegularExpressions;
 using Core.Application;
 using Core.Extensions;
 using Core.Sound;
@@ -16,6 +15,7 @@ using Game.Shooting.Projectile;
 using StandIn;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.HostRun;
 using static Host.Wire;
 
 namespace Game.Tests
@@ -25,22 +25,15 @@ namespace Game.Tests
     {
         private const string Play = "wait 3\nclick PlayButton\n";
 
-        private static void InOrder(string log, params string[] parts)
-        {
-            int at = 0;
-            foreach (string part in parts)
-            {
-                at = log.IndexOf(part, at, StringComparison.Ordinal);
-                Assert.True(at >= 0, $"'{part}' missing or out of order in:\n{log}");
-            }
-        }
-
-        private static int[] Scores(string log) =>
-            Regex.Matches(log, @"\[ui\] text Score: (\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+        private static int[] Scores(string log) => Numbers(log, @"\[ui\] text Score: (\d+)");
 
         // Commands that hold the finger down and look at the screen every second.
         private static string Watch(int seconds, string drag = null) =>
             string.Concat(Enumerable.Range(0, seconds).Select(i => (drag == null ? "" : drag.Split('|')[i % 2] + "\n") + "wait 1\nui\n"));
+
+        // The finger held in the middle lane from 6 s on, watched for 22 s: one run, whose log the enemies, portal
+        // and boss tests each read (runs repeat exactly, so a shorter watch would print the start of this log).
+        private static readonly Lazy<string> Held = new Lazy<string>(() => HostRun.Run(Play + "wait 6\npress 540 900\n" + Watch(22)));
 
         [Fact]
         public void PlayStartsARunWithTheNitroIntroThenPlaying()
@@ -62,7 +55,7 @@ namespace Game.Tests
         [Fact]
         public void EnemiesOfBothKindsComeDownTheLanes()
         {
-            string log = HostRun.Run(Play + "wait 6\npress 540 900\n" + Watch(12));
+            string log = Held.Value;
             Assert.Contains("[ui] text Points: +5", log);
             Assert.Contains("[ui] text Points: +10", log);
             Assert.DoesNotContain("death_1", log);
@@ -88,7 +81,7 @@ namespace Game.Tests
         public void APortalStopsTheRunWhileTheColourSetChanges()
         {
             // The portal comes at 20 points; while it plays the distance stands still, then the run goes on.
-            string log = HostRun.Run(Play + "wait 6\npress 540 900\n" + Watch(20));
+            string log = Held.Value;
             InOrder(log, "[ui] background Set0", "[ui] background Portal", "[ui] background Set1");
             int[] s = Scores(log);
             int start = Array.FindIndex(s, x => x >= 20);
@@ -99,7 +92,7 @@ namespace Game.Tests
         [Fact]
         public void ABossComesAfterItsScoreAndItsDeathResumesTheRun()
         {
-            string log = HostRun.Run(Play + "wait 6\npress 540 900\n" + Watch(22));
+            string log = Held.Value;
             InOrder(log, "iterator incremented iterator: 2", "[ui] text Points: +50", "iterator incremented iterator: 3");
             Assert.DoesNotContain("death_1", log);
         }
@@ -111,7 +104,7 @@ namespace Game.Tests
     {
         private static readonly Vector2 Size = new Vector2(0.5f, 0.5f);
 
-        public RunRuleTests() => Player.Reset();
+        public RunRuleTests() => InProcess.Fresh();
 
         private static T Body<T>(float x, bool rigid) where T : TrackObject
         {
