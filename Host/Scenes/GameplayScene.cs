@@ -22,7 +22,6 @@ using Game.Utils;
 using Shared.WindowSystem;
 using StandIn;
 using TMPro;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using static Host.Wire;
@@ -66,10 +65,6 @@ namespace Host
                 "animDuration", 0.5f);
             // The camera widens while nitro runs.
             var zoom = Add<BoostEventComponent>(cameraObject, "type", BoostType.Nitro);
-            foreach (string field in new[] { "events", "onActivate", "onDeactivate" })
-            {
-                Set(zoom, field, System.Activator.CreateInstance(zoom.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).FieldType));
-            }
             ((UnityEvent)Get(zoom, "onActivate")).AddPersistentListener(camera, c => c.UpdateZoom());
             ((UnityEvent)Get(zoom, "onDeactivate")).AddPersistentListener(camera, c => c.UpdateZoom());
             var background = Add<SpriteRenderer>(Obj("Background"), "sharedMaterial", Resources.Load<Material>("Materials/Set0"));

@@ -119,6 +119,8 @@ namespace UnityEngine
                 return transformField;
             }
             var c = (Component)SerializedFields.New(type);
+            // As Unity's serializer, a new component's saved fields start filled, never null.
+            SerializedFields.FillNulls(c);
             Attach(c);
             Engine.ComponentAdded(c);
             return c;
