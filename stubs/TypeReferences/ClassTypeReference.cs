@@ -1,7 +1,6 @@
 // Stand-in for the TypeReferences package (ClassTypeReference, ClassExtendsAttribute), not available here. In data,
 // a ClassTypeReference is {"classRef": "<full type name>"}.
 using System;
-using System.Linq;
 using UnityEngine;
 
 namespace TypeReferences
@@ -12,8 +11,7 @@ namespace TypeReferences
         [SerializeField] private string classRef;
         [NonSerialized] private Type type;
 
-        public Type Type => type ??= string.IsNullOrEmpty(classRef) ? null : Type.GetType(classRef)
-            ?? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(classRef)).FirstOrDefault(t => t != null);
+        public Type Type => type ??= string.IsNullOrEmpty(classRef) ? null : Resources.FindType(classRef);
     }
 
     public class ClassExtendsAttribute : Attribute

@@ -82,7 +82,7 @@ namespace UnityEngine
             return asset;
         }
 
-        private static Type FindType(string fullName)
+        internal static Type FindType(string fullName)
         {
             if (!types.TryGetValue(fullName, out Type found))
             {

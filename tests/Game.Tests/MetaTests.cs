@@ -108,16 +108,26 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnUnpaidPurchaseIsReportedFailed()
+        public void AnUnpaidPurchaseIsReportedFailedAndAPaidOneIsGrantedAndCounted()
         {
             var container = Meta();
             var failed = Fired<OnPurchaseFailureSignal>(container);
+            var succeeded = Fired<OnPurchaseSuccessSignal>(container);
             string id = container.Resolve<List<InAppProduct>>().First().id;
+            var wallet = container.Resolve<ICurrencyModel>();
 
             container.Resolve<IPurchaseModel>().BuyProduct(id);
 
             Assert.Equal(id, failed.Single().productInfo.ProductId);
             Assert.Equal(0, container.Resolve<IPurchaseModel>().ProductBoughtCount(id));
+            Assert.Equal(0, wallet.GetCurrency("hard_currency").amount);
+
+            SELNOMEX.Purchases.API.HPurchases.SucceedPurchases = true;
+            container.Resolve<IPurchaseModel>().BuyProduct(id);
+
+            Assert.Single(succeeded);
+            Assert.Equal(1, container.Resolve<IPurchaseModel>().ProductBoughtCount(id));
+            Assert.Equal(50, wallet.GetCurrency("hard_currency").amount);
         }
 
         [Fact]
