@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Game.Boosts;
+using Game.Effects;
 using Game.UI.Common;
 using Game.UI.Configs;
 using Game.UI.GameplayUI;
@@ -50,6 +52,18 @@ namespace Host
             Set(hud, "healthBar", Add<ProgressBar>(bar, "ValuedImage", Add<Image>(Obj("HealthFill", bar)), "colorGradient", new Gradient()));
             var coins = Obj("RunSoftCurrency", hud.transform);
             Add<SessionSoftCurrencyWidget>(coins, "valueText", Add<TextMeshProUGUI>(coins));
+            foreach (BoostType boost in new[] { BoostType.Score, BoostType.Damage, BoostType.Magnet, BoostType.Nitro, BoostType.Portal })
+            {
+                var timer = Obj(boost + "Timer", hud.transform);
+                Add<BoostUITimer>(timer, "boostType", boost, "timerProgress", Add<Image>(Obj(boost + "TimerFill", timer)));
+            }
+            var lowHealth = Obj("LowHealthEffect", hud.transform);
+            Add<LowHealthEffect>(lowHealth, "targetGraphics", new Graphic[] { Add<Image>(lowHealth) }, "targetColor", new Color(1f, 0f, 0f, 1f));
+            // The flash over the run's screen when the player is hit.
+            var flash = Obj("OnHitEffect", parent);
+            var material = Resources.Load<Material>("Materials/OnHitEffect");
+            Add<Image>(flash, "material", material);
+            Add<OnHitEffect>(flash, "duration", 0.3f, "material", material);
         }
 
         private static void Continue(Transform parent)

@@ -1,4 +1,3 @@
-using System;
 using Game.Boosts;
 using Game.Shop.Config;
 using Game.Shop.UI.Slots;
@@ -106,7 +105,10 @@ namespace Host
             var texts = Add<TextsDictionary>(Text("TechText", tech).gameObject,
                 "config", Resources.Load<TextsDictionaryConfig>("Configs/UI/TechTexts"));
             Add<TechSubpanel>(tech, "textsDictionary", texts, "techGuyTextsKey", "tech_guy");
-            foreach (string boost in Enum.GetNames(typeof(BoostType)))
+            Add<TextsDictionaryButtonTrigger>(texts.gameObject, "textsDictionary", texts, "button", Add<Button>(texts.gameObject),
+                "keyToTrigger", "tech_guy");
+            // The five boosts with an upgrade; a portal's boost has none.
+            foreach (string boost in new[] { "Score", "Damage", "Magnet", "Nitro", "Health" })
             {
                 var slot = Obj(boost + "Slot", tech);
                 var button = UpgradeButton(boost + "UpgradeButton", slot);

@@ -13,6 +13,9 @@ namespace StandIn
 
         public static bool HasQuit { get; private set; }
 
+        // A paused app gets no frames; its clocks still move.
+        private static bool isPaused;
+
         public static void RegisterScene(string name, Action build) => SceneData.Builders[name] = build;
 
         public static void Boot(string firstScene) => SceneData.Load(firstScene, LoadSceneMode.Single);
@@ -50,6 +53,11 @@ namespace StandIn
 
         public static void Advance(float seconds)
         {
+            if (isPaused)
+            {
+                Time.unscaled += seconds;
+                return;
+            }
             double end = Time.unscaled + seconds - 1e-6;
             while (Time.unscaled < end && !HasQuit)
             {
@@ -59,6 +67,7 @@ namespace StandIn
 
         public static void SetPaused(bool paused)
         {
+            isPaused = paused;
             Engine.Broadcast("OnApplicationPause", paused);
             Engine.Broadcast("OnApplicationFocus", !paused);
         }
@@ -90,6 +99,7 @@ namespace StandIn
             PlayerPrefs.Reload();
             UnityEngine.Random.Reseed();
             HasQuit = false;
+            isPaused = false;
             Resetting?.Invoke();
         }
 

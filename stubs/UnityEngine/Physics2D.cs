@@ -2,7 +2,8 @@
 // CircleCollider2D, Rigidbody2D, Collision2D. No simulation: after each fixed step enabled colliders on
 // active objects are tested for overlap (boxes as world-aligned bounds, circles); a pair with a
 // Rigidbody2D on at least one side that starts touching sends OnCollisionEnter2D to both sides, unless
-// Physics2D's layer collision matrix ignores their layers.
+// Physics2D's layer collision matrix ignores their layers or an earlier contact of the step deactivated
+// either object.
 using System;
 using System.Collections.Generic;
 using StandIn;
@@ -95,7 +96,7 @@ namespace UnityEngine
 
         private static void Notify(Collider2D self, Collider2D other)
         {
-            if (self.destroyed || other.destroyed)
+            if (self.destroyed || other.destroyed || !self.gameObject.activeInHierarchy || !other.gameObject.activeInHierarchy)
             {
                 return;
             }

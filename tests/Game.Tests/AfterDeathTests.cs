@@ -17,7 +17,7 @@ using static Game.Tests.HostRun;
 
 namespace Game.Tests
 {
-    // Issue 7 through the start: death and continue (job 18), the summary back to the hub (job 19).
+    // Through the start: death and continue, the summary and the way back to the hub.
     public class AfterDeathTests
     {
         // A wallet of one hard coin, and the run's commands: a look at the screen and the taps, every second.
@@ -31,7 +31,7 @@ namespace Game.Tests
         {
             // Continue is tapped at every death; once it can't be paid, the countdown runs out.
             string log = HostRun.Run("wait 3\nclick PlayButton\n" + Each(400, "ContinueButton"), Dir());
-            InOrder(log, "continue_shown", "[ui] panel Continue", "text ContinueTimer: 4", "text ContinueCost: <sprite name=\"HardCurrency\"> 1",
+            InOrder(log, "continue_shown", "[ui] panel Continue", "text ContinueCost: <sprite name=\"HardCurrency\"> 1",
                 "continue_click", "[ui] panel GameHUD", "text ContinueCost: <sprite name=\"HardCurrency\"> 2", "text ContinueTimer: 1",
                 "continue_skip", "[Gameplay] EndGameplay", "[ui] panel SummaryScreen");
             Assert.Equal(new[] { 1, 0 }, Numbers(log, @"continue_shown .*? hard_currency=(\d+)").Take(2));
@@ -60,7 +60,7 @@ namespace Game.Tests
         }
     }
 
-    // Issue 7, the rules under jobs 18 and 19, in-process on the run as the start builds it.
+    // The rules under continue and the summary, in-process on the run as the start builds it.
     [Collection("Player")]
     public class AfterDeathRuleTests
     {

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using FenteRa.Shop.Signals;
 using Host;
 using StandIn;
@@ -11,7 +13,7 @@ using static Game.Tests.HostRun;
 
 namespace Game.Tests
 {
-    // Issue 5 through the start: the hub's pages, Play, garage, tech, shop and options (jobs 4 to 9).
+    // Through the start: the hub's pages, Play, garage, tech, shop and options.
     public class HubTests
     {
         // A saved wallet and level, with the energy clock at now so low energy stays low.
@@ -28,14 +30,6 @@ namespace Game.Tests
             InOrder(Run("click TechTab;ui;click ShopTab;ui;click ArmoryTab;ui;click HomeTab;back;wait 0.1;ui"),
                 "page Pages 0 TechPage", "page Pages 3 ShopPage", "page Pages 2 ArmoryPage", "panel Exit",
                 "page Pages 1 HomePage", "text ExitText");
-        }
-
-        [Fact]
-        public void PlaySpendsEnergyAndAsksForTheRun()
-        {
-            string dir = HostRun.NewDataDir();
-            InOrder(Run("click PlayButton;wait 1;pause", dir), "play_game", "fuel=5", "[scene] unloaded HUB", "[scene] loaded Gameplay");
-            Assert.Equal(4, Wallet(dir, "energy"));
         }
 
         [Fact]
@@ -68,10 +62,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TechPageShowsATextAndUpgradesABoost()
+        public void TechPageOffersTheFiveBoostUpgradesAndItsTextChangesOnATap()
         {
-            InOrder(Run("click TechTab;click ScoreUpgradeButton;ui", Saved(10, 0)), "score_trade_sc", "soft_currency=0",
-                "text TechText: ", "text ScoreLevel: 2/3", "text ScorePrice: <sprite=0> 20");
+            string log = Run("click TechTab;ui;click TechText;click TechText;ui;click HealthUpgradeButton;ui", Saved(10, 0));
+            InOrder(log, "button ScoreUpgradeButton", "button DamageUpgradeButton", "button MagnetUpgradeButton", "button NitroUpgradeButton",
+                "button HealthUpgradeButton", "health_trade_sc", "soft_currency=0", "text HealthLevel: 2/3", "text HealthPrice: <sprite=0> 20");
+            Assert.Equal(2, Regex.Matches(log, @"text TechText: (.*)").Select(m => m.Groups[1].Value).Distinct().Count());
+            Assert.DoesNotContain("Portal", log);
+            Assert.DoesNotContain("Exception", log);
         }
 
         [Fact]

@@ -20,7 +20,7 @@ using Zenject;
 
 namespace Game.Tests
 {
-    // Issue 3: the meta models as MetaInstaller binds them in the project context, after ConfigInitializer ran.
+    // The meta models as MetaInstaller binds them in the project context, after ConfigInitializer ran.
     [Collection("Player")]
     public class MetaTests
     {

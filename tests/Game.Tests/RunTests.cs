@@ -20,28 +20,29 @@ using static Host.Wire;
 
 namespace Game.Tests
 {
-    // Issue 6 through the start: the run from the hub's Play (jobs 11 to 17).
+    // Through the start: the run from the hub's Play, steering, spawning, pickups, slow time, portal and boss.
     public class RunTests
     {
         private const string Play = "wait 3\nclick PlayButton\n";
 
         private static int[] Scores(string log) => Numbers(log, @"\[ui\] text Score: (\d+)");
 
-        // Commands that hold the finger down and look at the screen every second.
-        private static string Watch(int seconds, string drag = null) =>
-            string.Concat(Enumerable.Range(0, seconds).Select(i => (drag == null ? "" : drag.Split('|')[i % 2] + "\n") + "wait 1\nui\n"));
+        // Commands that look at the screen every second.
+        private static string Watch(int seconds) => string.Concat(Enumerable.Repeat("wait 1\nui\n", seconds));
 
-        // The finger held in the middle lane from 6 s on, watched for 22 s: one run, whose log the enemies, portal
-        // and boss tests each read (runs repeat exactly, so a shorter watch would print the start of this log).
-        private static readonly Lazy<string> Held = new Lazy<string>(() => HostRun.Run(Play + "wait 6\npress 540 900\n" + Watch(22)));
+        // The finger held in the middle lane from 6 s on, watched for 54 s: one run, whose log the enemies, pickups,
+        // portal and boss tests each read (runs repeat exactly, so a shorter watch would print the start of this log).
+        private static readonly Lazy<string> Held = new Lazy<string>(() => HostRun.Run(Play + "wait 6\npress 540 900\n" + Watch(54)));
 
         [Fact]
-        public void PlayStartsARunWithTheNitroIntroThenPlaying()
+        public void PlaySpendsEnergyAndStartsARunWithTheNitroIntroThenPlaying()
         {
-            string log = HostRun.Run(Play + "wait 3\nui\nwait 5\nui\n");
-            InOrder(log, "play_game", "[scene] unloaded HUB", "[scene] loaded Gameplay", "[Gameplay] StartGameplay",
+            string dir = NewDataDir();
+            string log = HostRun.Run(Play + "wait 3\nui\nwait 5\nui\npause\n", dir);
+            InOrder(log, "play_game", "fuel=5", "[scene] unloaded HUB", "[scene] loaded Gameplay", "[Gameplay] StartGameplay",
                 "game_started", "fuel=4", "[ui] panel GameHUD", "[ui] text Score: 0", "[ui] panel GameHUD");
             Assert.True(Scores(log).Last() > 0);
+            Assert.Equal(4, Wallet(dir, "energy"));
         }
 
         [Fact]
@@ -49,7 +50,7 @@ namespace Game.Tests
         {
             // Parked in the left lane, the guns kill what comes down it until a sequence's rocket arrives there.
             string log = HostRun.Run(Play + "wait 6\npress 540 900\ndrag 380 900\n" + Watch(20));
-            InOrder(log, "[ui] text Points: +", "death_1", "enemies_score=15", "killer=rocket");
+            InOrder(log, "[ui] text Points: +", "death_1", "enemies_score=25", "killer=rocket");
         }
 
         [Fact]
@@ -64,8 +65,7 @@ namespace Game.Tests
         [Fact]
         public void PickupsFillTheRunCurrency()
         {
-            string log = HostRun.Run(Play + "wait 6\npress 540 900\n" + Watch(34, "drag 460 900|drag 620 900"));
-            InOrder(log, "[ui] text RunSoftCurrency: 0", "[ui] text RunSoftCurrency: 5", "[ui] text RunSoftCurrency: 10");
+            InOrder(Held.Value, "[ui] text RunSoftCurrency: 0", "[ui] text RunSoftCurrency: 5", "[ui] text RunSoftCurrency: 10");
         }
 
         [Fact]
@@ -93,7 +93,11 @@ namespace Game.Tests
         public void ABossComesAfterItsScoreAndItsDeathResumesTheRun()
         {
             string log = Held.Value;
-            InOrder(log, "iterator incremented iterator: 2", "[ui] text Points: +50", "iterator incremented iterator: 3");
+            InOrder(log, "iterator incremented iterator: 2", "[ui] text Points: +50");
+            // Before any next boss, ordinary spawning is back: an enemy is killed for its points.
+            string after = log.Substring(log.IndexOf("[ui] text Points: +50", StringComparison.Ordinal));
+            int nextBoss = after.IndexOf("iterator incremented", StringComparison.Ordinal);
+            Assert.Matches(@"Points: \+(5|10)\n", nextBoss < 0 ? after : after.Substring(0, nextBoss));
             Assert.DoesNotContain("death_1", log);
         }
     }

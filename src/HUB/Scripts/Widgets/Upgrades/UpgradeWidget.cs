@@ -39,7 +39,8 @@ namespace HUB.Scripts.Widgets.Upgrades
             levelLabel.text = $"{config.CurrentLevel + 1}/{config.MaxLevel + 1}";
             if (config.IsUnlocked && config.IsOnMaxLevel)
             {
-                priceLabel.SetTextValue("MAX");
+                // MAX alone, without the currency sprite.
+                priceLabel.GetComponent<TextMeshProUGUI>().text = "MAX";
                 return;
             }
 

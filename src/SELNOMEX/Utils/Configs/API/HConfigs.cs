@@ -13,8 +13,6 @@ namespace SELNOMEX.Utils.Configs.API
 
         public static void AddConfigs(List<AbstractConfig> newConfigs)
         {
-            // A config added again under its name, as on a second boot, replaces the one before.
-            configs.RemoveAll(c => newConfigs.Any(n => n.name == c.name && n.GetType() == c.GetType()));
             configs.AddRange(newConfigs);
         }
 
