@@ -12,7 +12,8 @@ using Object = UnityEngine.Object;
 
 namespace Host
 {
-    // The start's UI commands: taps on named controls, what the screen shows, dev panel actions.
+    // The start's UI commands: taps on named controls, what the screen shows (panels, pages, texts, controls, bar fills
+    // short of full, the background), dev panel actions.
     public static class Commands
     {
         // The active object of that name in the loaded scenes (DontDestroyOnLoad too), one with the wanted control first.
@@ -87,6 +88,8 @@ namespace Host
                 };
                 Console.WriteLine($"[ui] {control.GetType().Name.ToLowerInvariant()} {control.name}{state}{(control.interactable ? "" : " (not interactable)")}");
             }
+            foreach (var image in Shown<Image>(hidden).Where(i => i.fillAmount < 1f))
+                Console.WriteLine($"[ui] fill {image.name} {image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture)}");
             foreach (var background in Shown<Renderer>(hidden).Where(r => r.name == "Background"))
                 Console.WriteLine($"[ui] background {(background.sharedMaterial != null ? background.sharedMaterial.name : "none")}");
         }

@@ -38,9 +38,10 @@ namespace Game.Tests
         public void PlaySpendsEnergyAndStartsARunWithTheNitroIntroThenPlaying()
         {
             string dir = NewDataDir();
-            string log = HostRun.Run(Play + "wait 3\nui\nwait 5\nui\npause\n", dir);
+            string log = HostRun.Run(Play + "wait 1.5\nui\nwait 6.5\nui\npause\n", dir);
+            // Half way through the nitro intro its HUD timer is half full.
             InOrder(log, "play_game", "fuel=5", "[scene] unloaded HUB", "[scene] loaded Gameplay", "[Gameplay] StartGameplay",
-                "game_started", "fuel=4", "[ui] panel GameHUD", "[ui] text Score: 0", "[ui] panel GameHUD");
+                "game_started", "fuel=4", "[ui] panel GameHUD", "[ui] text Score: 0", "[ui] fill NitroTimerFill 0.50", "[ui] panel GameHUD");
             Assert.True(Scores(log).Last() > 0);
             Assert.Equal(4, Wallet(dir, "energy"));
         }
