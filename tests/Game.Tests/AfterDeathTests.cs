@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Core.Application;
 using Core.SceneManagement;
 using FenteRa.Api;
+using FenteRa.Currencies;
 using Game.Core;
 using Game.Core.Commands;
 using Game.PlayerProfile;
@@ -12,6 +15,7 @@ using Game.Utils.Commands;
 using Host;
 using SELNOMEX.Ads.API;
 using StandIn;
+using UnityEngine;
 using Xunit;
 using static Game.Tests.HostRun;
 
@@ -29,11 +33,14 @@ namespace Game.Tests
         [Fact]
         public void ContinueIsPaidFromTheWalletThenTheCountdownEndsTheRun()
         {
-            // Continue is tapped at every death; once it can't be paid, the countdown runs out.
-            string log = HostRun.Run("wait 3\nclick PlayButton\n" + Each(400, "ContinueButton"), Dir());
+            // Continue is tapped at every death; once it can't be paid, the countdown runs out. At the top level the
+            // summary's experience bar has nothing to fill, and its exit still leads on to the bonus ad.
+            string dir = Dir();
+            Save(dir, ("LevelData", new JsonObject { ["level"] = 5, ["experience"] = 150 }));
+            string log = HostRun.Run("wait 3\nclick PlayButton\n" + Each(400, "ContinueButton;MotivationNextButton;ExitSummaryButton"), dir);
             InOrder(log, "continue_shown", "[ui] panel Continue", "text ContinueCost: <sprite name=\"HardCurrency\"> 1",
                 "continue_click", "[ui] panel GameHUD", "text ContinueCost: <sprite name=\"HardCurrency\"> 2", "text ContinueTimer: 1",
-                "continue_skip", "[Gameplay] EndGameplay", "[ui] panel SummaryScreen");
+                "continue_skip", "[Gameplay] EndGameplay", "[ui] panel SummaryScreen", "bonus_shown");
             Assert.Equal(new[] { 1, 0 }, Numbers(log, @"continue_shown .*? hard_currency=(\d+)").Take(2));
         }
 
@@ -52,6 +59,9 @@ namespace Game.Tests
             InOrder(log, "continue_skip", "motivation_shown", $"TotalScoreValue: {total}", "level_up", "text LevelRewardCount: 50",
                 "text LevelValue: 2", "Rewarded completed", "bonus_shown", "text BonusRewardAmount: 4", "bonus_granted",
                 "[scene] unloaded Gameplay", "[scene] loaded HUB");
+            // The bonus ad's video reports the prize that the bonus panel shows.
+            string prize = Regex.Match(log, @"bonus_shown .*?(prize_soft_currency=[1-9]\d* prize_hard_currency=[1-9]\d*)").Groups[1].Value;
+            Assert.Contains("st2=rewarded_bonus st3=stand-in value=1 " + prize, log);
             // Nothing of the run outlives it into the hub.
             Assert.DoesNotContain("Exception", log);
             var saved = Regex.Match(log, @"bonus_close .*?(soft_currency=\d+ hard_currency=\d+) .*?(player_level=[1-9]\d*)");
@@ -124,6 +134,8 @@ namespace Game.Tests
             // A claimed bonus pays its rewards and extends the watched streak when the run's scene goes.
             summary.NextPanel();
             summary.NextPanel();
+            // Shown again, it reuses its reward views.
+            Assert.Equal(((List<Currency>)Wire.Get(bonus, "reward")).Count, ((Transform)Wire.Get(bonus, "rewardsContainer")).childCount);
             Commands.Click("BonusWatchAdButton");
             Player.Advance(3f);
             Assert.Equal((4, 100), (Wallet("hard_currency"), Wallet("soft_currency")));

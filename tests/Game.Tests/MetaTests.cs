@@ -5,7 +5,9 @@ using FenteRa.Currencies.Api;
 using FenteRa.Currencies.Signals;
 using FenteRa.Gameplay.Api;
 using FenteRa.Installers;
+using FenteRa.Leveling.Api;
 using FenteRa.Leveling.Implementation;
+using FenteRa.Leveling.Implementation.Configs;
 using FenteRa.Leveling.Implementation.Signals;
 using FenteRa.Shop.API;
 using FenteRa.Shop.Data;
@@ -90,6 +92,19 @@ namespace Game.Tests
             Assert.Equal(2, leveling.GetCurrentLevel());
             Assert.Equal(new[] { 1, 2 }, claimed.Select(c => c.levelingReward.level));
             Assert.Equal(soft + claimed[0].levelingReward.count, MApi.Economy.GetCurrency("soft_currency").amount);
+        }
+
+        [Fact]
+        public void ALevelMissingFromTheTableLiesBetweenItsNeighbours()
+        {
+            var config = ScriptableObject.CreateInstance<PlayerLevelingConfig>();
+            Wire.Set(config, "experienceLevels", new List<LevelingData>
+            {
+                new LevelingData { level = 0, experience = 0 },
+                new LevelingData { level = 2, experience = 30 },
+                new LevelingData { level = 6, experience = 70 },
+            });
+            Assert.Equal(50f, config.GetExperienceForLevel(4));
         }
 
         [Fact]

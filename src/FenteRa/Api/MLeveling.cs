@@ -24,11 +24,12 @@ namespace FenteRa.Api
         public MLeveling(DiContainer container)
         {
             levelingModel = container.Resolve<LevelingModel>();
-            // Signal bindings are added each time an instance is built, so building a second
-            // MLeveling on the same container binds these handlers again.
-            container.BindSignal<OnLevelUpSignal>().ToMethod(FireLevelUp);
-            container.BindSignal<OnExperienceChangedSignal>().ToMethod(FireExperienceChanged);
-            container.BindSignal<OnLevelingRewardClaimedSignal>().ToMethod(FireLevelingRewardClaimed);
+            // Subscribed on the bus directly: this facade is built on first access, after the
+            // container has resolved its roots, when a new signal binding would never be created.
+            var signalBus = container.Resolve<SignalBus>();
+            signalBus.Subscribe<OnLevelUpSignal>(FireLevelUp);
+            signalBus.Subscribe<OnExperienceChangedSignal>(FireExperienceChanged);
+            signalBus.Subscribe<OnLevelingRewardClaimedSignal>(FireLevelingRewardClaimed);
         }
 
         public void AddExperience(float experience)

@@ -35,9 +35,9 @@ namespace Game.Utils
 
                 if (objectInstances.Length == 0)
                 {
-                    // While quitting or after any instance is destroyed, returns null instead of
-                    // creating a new object during teardown.
-                    if (isQuitting || isDestroying)
+                    // While quitting or in the frame an instance is destroyed, returns null instead
+                    // of creating a new object during teardown.
+                    if (isQuitting || isDestroying && destroyedFrame == Time.frameCount)
                     {
                         return null;
                     }
@@ -57,6 +57,7 @@ namespace Game.Utils
 
         protected static bool isQuitting = false;
         protected static bool isDestroying = false;
+        private static int destroyedFrame;
 
         private void OnApplicationQuit()
         {
@@ -66,9 +67,10 @@ namespace Game.Utils
 
         private void OnDestroy()
         {
-            // Set for the whole type and never cleared, so after any instance is destroyed
-            // Instance no longer creates a new one.
+            // Set for the whole type; it holds only for this frame, so a later read creates
+            // the singleton again.
             isDestroying = true;
+            destroyedFrame = Time.frameCount;
             OnHDestroy();
         }
 

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 namespace Game.Shop.UI
 {
     /// <summary>
-    /// Button that buys one product. It hides itself while that product is unavailable.
+    /// Button that buys one product. It hides its button while that product is unavailable.
     /// </summary>
     public class PurchaseButton : MonoBehaviour
     {
@@ -26,11 +26,12 @@ namespace Game.Shop.UI
         }
 
         /// <summary>
-        /// Availability is checked on each enable, not while the button stays visible.
+        /// Availability is checked on each enable, not while the button stays visible. Only the
+        /// button is hidden, so this object stays active and checks again when next enabled.
         /// </summary>
         private void OnEnable()
         {
-            gameObject.SetActive(MApi.Economy.IsProductAvailable(config.productId));
+            button.gameObject.SetActive(MApi.Economy.IsProductAvailable(config.productId));
         }
 
         private void TryPurchase()

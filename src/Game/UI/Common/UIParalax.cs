@@ -25,6 +25,11 @@ namespace Game.UI.Common
             startOffset = followT.position - this.transform.position;
         }
 
+        private void OnDestroy()
+        {
+            Destroy(material);
+        }
+
         void Update()
         {
             var offset = followT.position - this.transform.position;

@@ -55,6 +55,11 @@ namespace Game.UI.GameplayUI
             sequence.SetLoops(-1).Pause();
         }
 
+        private void OnDestroy()
+        {
+            sequence.Kill();
+        }
+
         private void Update()
         {
             if (PlayerHealthPercentage <= 0.25f)

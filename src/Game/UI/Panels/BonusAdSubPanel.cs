@@ -41,8 +41,9 @@ namespace Game.UI.Panels
         private void Awake()
         {
             rewardsConfig = MApi.Utils.GetConfig<BonusAdRewardsConfig>();
-            // The reward list is still unset when this runs, because InitReward fills it only in
-            // OnEnable.
+            // Awake runs in the same frame as the first OnEnable, so the ad's prize is built from
+            // the same rewards that InitReward then shows.
+            reward = rewardsConfig.GetRewards();
             rewardedButton.SetRewardAction(ClaimReward,
                 AnalyticsUtils.GeneratePrizeAnalyticsData(Application.App.Economy, reward),
                 Analytics.VideoType.RewardedBonus);
@@ -83,9 +84,8 @@ namespace Game.UI.Panels
 
         private void InitReward()
         {
-            // The list is new on each call, so the reuse branch below never runs and a fresh view
-            // is created on every enable.
-            rewardTransforms = new List<Transform>();
+            // The views of an earlier enable are reused when there are enough of them.
+            rewardTransforms ??= new List<Transform>();
             reward = rewardsConfig.GetRewards();
             
             for (int i = 0; i < reward.Count; i++)
@@ -96,7 +96,10 @@ namespace Game.UI.Panels
                 
                 rewardView.SetText(reward[i].amount.ToString());
                 rewardView.SetImage(reward[i].id);
-                rewardTransforms.Add(rewardView.transform);
+                if (rewardTransforms.Count <= i)
+                {
+                    rewardTransforms.Add(rewardView.transform);
+                }
                 rewardView.gameObject.SetActive(true);
             }
             rewardClaimed = false;

@@ -19,6 +19,7 @@ namespace HUB.Scripts.Panels
         [SerializeField] private CurrencyTextWithSprite priceLabel;
         [SerializeField] private TextMeshProUGUI lockedItemInfoLabel;
         
+        private System.Action<IUpgradeConfig> onBought;
 
         /// <summary>
         /// Shows the buy button when the current level item can upgrade, and the info label
@@ -35,11 +36,14 @@ namespace HUB.Scripts.Panels
             if (canBoughtTier)
             {
                 buyTierButton.SetUp(tierItem);
-                // A successful buy is reported through onBoughtCallback, which may be null.
-                buyTierButton.OnUpgradeSuccess += config =>
+                // A successful buy is reported through onBoughtCallback, which may be null; the
+                // handler of an earlier Set is replaced, not kept.
+                buyTierButton.OnUpgradeSuccess -= onBought;
+                onBought = config =>
                 {
                     onBoughtCallback?.Invoke();
                 };
+                buyTierButton.OnUpgradeSuccess += onBought;
                 
                 // The currency sprite and the amount both come from the same GetUpgradePrice
                 // result.

@@ -20,7 +20,7 @@ namespace SELNOMEX.Utils.Extensions
 
             types = domainAssemblies
                 .SelectMany(domainAssembly => domainAssembly.GetTypes(), (domainAssembly, assemblyType) => assemblyType)
-                .Where(x => x != type).ToList();
+                .Where(x => x != type && (x.BaseType == type || x.GetInterfaces().Contains(type))).ToList();
 
             if (includeDerived)
             {
@@ -34,11 +34,10 @@ namespace SELNOMEX.Utils.Extensions
                     }
                 }
 
-                // These types are already in the list, so this adds them a second time.
                 types.AddRange(derivedTypes);
             }
 
-            // Distinct removes the entries the includeDerived branch duplicated.
+            // Distinct removes the direct sub-types the includeDerived branch listed again.
             return types.Distinct().ToArray();
         }
     }

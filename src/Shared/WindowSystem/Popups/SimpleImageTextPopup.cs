@@ -18,7 +18,7 @@ namespace Shared.WindowSystem.Popups
         public void SetText(string text)
         {
             TextField.text = text;
-            image?.gameObject.SetActive(true);
+            image?.gameObject.SetActive(image.sprite != null);
         }
         
         public void SetSprite(Sprite sprite)

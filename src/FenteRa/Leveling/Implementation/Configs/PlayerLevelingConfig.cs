@@ -78,14 +78,17 @@ namespace FenteRa.Leveling.Implementation.Configs
 
         private float GetExperienceLerped(int level)
         {
-            var lastLevel = experienceLevels.Where(p => p.level <= level).OrderBy(p => p.level).FirstOrDefault();
+            var lastLevel = experienceLevels.Where(p => p.level <= level).OrderByDescending(p => p.level).FirstOrDefault();
             var lastExp = lastLevel == null ? 0 : lastLevel.experience;
             var nextLevel = experienceLevels.Where(p => p.level >= level).OrderBy(p => p.level).FirstOrDefault();
             var nextExp = nextLevel == null ? 0 : nextLevel.experience;
             
-            // The weight is level divided by max level, not the position between the neighbours;
-            // with max 20, level 5 takes 25% of the way from lastExp to nextExp.
-            return Mathf.Lerp(lastExp, nextExp, (float)level / (float)GetMaxLevel());
+            var lastLevelNumber = lastLevel == null ? 0 : lastLevel.level;
+            var nextLevelNumber = nextLevel == null ? level : nextLevel.level;
+
+            // The weight is the position between the neighbours; between levels 4 and 8, level 5
+            // takes 25% of the way from lastExp to nextExp.
+            return Mathf.Lerp(lastExp, nextExp, (float)(level - lastLevelNumber) / (nextLevelNumber - lastLevelNumber));
         }
 
         [Button("Generate", ButtonStyle.Box)]

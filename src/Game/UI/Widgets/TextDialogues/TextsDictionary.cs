@@ -48,12 +48,11 @@ namespace Game.UI.Widgets.TextDialogues
 
         private void SetTextValue(string value)
         {
-            // Compares before escape conversion, so a value holding literal "\n" never matches and
-            // is always reapplied.
+            // Turns escaped "\n" sequences from serialized data into real line breaks, before the
+            // comparison, so the same text is not reapplied.
+            value = value.Replace("\\n", "\n");
             if (Text.text == value) return;
             
-            // Turns escaped "\n" sequences from serialized data into real line breaks.
-            value = value.Replace("\\n", "\n");
             Text.text = value;
             OnChanged?.Invoke();
         }
