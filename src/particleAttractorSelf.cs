@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Pulls each live particle toward the position of the particle stored after it, so the emission
-/// trails along itself.
+/// Pulls each live particle but the last toward the position of the particle stored after it, so
+/// the emission trails along itself.
 /// </summary>
 [RequireComponent(typeof(ParticleSystem))]
 public class particleAttractorSelf : MonoBehaviour
@@ -34,7 +34,7 @@ public class particleAttractorSelf : MonoBehaviour
         // gives 0.1.
         float step = speed * Time.deltaTime;
 
-        for (int index = 0; index < numParticlesAlive; index++)
+        for (int index = 0; index < numParticlesAlive - 1; index++)
         {
             m_Particles[index].position = Vector3.SlerpUnclamped(m_Particles[index].position, m_Particles[index + 1].position, step);
         }

@@ -7,11 +7,19 @@ using Core.Extensions;
 using Core.Sound;
 using Game.Agents;
 using Game.Agents.Player;
+using Game.Animations;
 using Game.Boosts;
+using Game.Camera.Config;
+using Game.Camera.Implementation;
 using Game.Core;
 using Game.Core.Managers;
+using Game.Environment;
+using Game.Environment.GunManagement;
+using Game.Environment.ShootingManagement;
+using Game.Input.Implementation;
 using Game.ObjectManagement.Implementation.ObjectPooling;
 using Game.Shooting.Projectile;
+using Game.Track;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -191,6 +199,68 @@ namespace Game.Tests
             Assert.Same(first, pool.Spawn<GameObject>(prefab));
             Assert.NotSame(first, pool.Spawn<GameObject>(prefab));
             Assert.Equal(("Thing(Clone)", 3), (first.name, config.prewarmObjects.Single().amount));
+        }
+
+        [Fact]
+        public void AnAnimationPlaysItsLoopsThenGoes()
+        {
+            var data = ScriptableObject.CreateInstance<AnimationData>();
+            Set(data, "loops", 1, "FPS", 10f, "sprites", new Sprite[2]);
+            GameObject Play<T>() where T : Component
+            {
+                var go = new GameObject(typeof(T).Name);
+                go.SetActive(false);
+                Add<T>(go, "poolOnComplete", false, "currentAnimation", data);
+                go.SetActive(true);
+                return go;
+            }
+            GameObject[] shown = { Play<ImageAnimation>(), Play<SpriteAnimation>() };
+            // Two frames played twice at ten a second.
+            Player.Advance(0.3f);
+            Assert.DoesNotContain(null, shown);
+            Player.Advance(0.7f);
+            Assert.All(shown, go => Assert.True(go == null));
+        }
+
+        [Fact]
+        public void AnOddVolleyIsSpacedEvenly()
+        {
+            var gun = new GameObject("Gun").AddComponent<Gun>();
+            gun.BurstCount = 5;
+            gun.BurstOffset = 1f;
+            MethodInfo at = typeof(Gun).GetMethod("GetProjectilePosition", BindingFlags.Instance | BindingFlags.NonPublic);
+            Assert.Equal(new[] { 0f, 1f, -1f, 2f, -2f }, Enumerable.Range(0, 5).Select(i => ((Vector3)at.Invoke(gun, new object[] { i })).x));
+        }
+
+        [Fact]
+        public void AnEnemyShowsTheSideMountsOfItsSideGuns()
+        {
+            InProcess.BootToHub();
+            // The player's side upgrade is locked.
+            Set(App.TierUpgrade.CurrentLevelItem.sideDamageItem, "unlocked", false);
+            var enemy = new GameObject("Enemy");
+            var side = Add<GunPoint>(Obj("Side", enemy), "type", GunPointType.SideLeft);
+            Set(side, "origin", side.transform);
+            Add<BasicAIWeaponSystem>(enemy).PrepareGunsBasedOnData(new[] { new GunData { pointType = GunPointType.SideLeft } });
+            Assert.True(side.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void TheCameraStartsAtItsDepthAndTheShipAtItsOffset()
+        {
+            var view = new GameObject("Camera");
+            view.SetActive(false);
+            Add<UnityEngine.Camera>(view);
+            var camera = Add<CameraComponent>(view, "config", Resources.Load<CameraConfig>("Configs/Gameplay/CameraConfig"), "objToFollow", new GameObject("Target").transform);
+            var track = Add<TrackBehaviour>(Obj("Track", view), "trackConfig", Resources.Load<TrackConfig>("Configs/Gameplay/TrackConfig"));
+            Core();
+            Set(GameplayCore.Instance, "cameraController", camera, "trackBehaviour", track);
+            view.SetActive(true);
+            Assert.Equal(-10f, view.transform.position.z);
+            // Nothing listens to the input's state yet when it starts.
+            var input = Add<PlayerInputController>(new GameObject("Input"), "inputConfig", Resources.Load<PlayerInputConfig>("Configs/Gameplay/PlayerInputConfig"));
+            Player.Frame();
+            Assert.Equal(track.GetBoundary().bottom + 1f, input.Position.y);
         }
 
         [Fact]

@@ -45,7 +45,7 @@ namespace Game.Animations
             Reset();
 
             if (randomFrameOnStart)
-                currentIndex = Random.Range(0, FramesCount - 1);
+                currentIndex = Random.Range(0, FramesCount);
             
             if (fadeInTime > 0)
             {
@@ -85,7 +85,10 @@ namespace Game.Animations
             var canLoop = currentLoop < currentAnimation.loops;
 
             if (hasFinished)
+            {
                 currentIndex = 0;
+                currentLoop++;
+            }
             
             // The index has already wrapped to 0, so SetSprite below still reads a valid frame.
             if (hasFinished && !canLoop)

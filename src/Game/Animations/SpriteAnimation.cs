@@ -46,7 +46,7 @@ namespace Game.Animations
             Reset();
 
             if (randomFrameOnStart)
-                currentIndex = Random.Range(0, FramesCount - 1);
+                currentIndex = Random.Range(0, FramesCount);
             
             if (fadeInTime > 0)
             {
@@ -89,7 +89,10 @@ namespace Game.Animations
             var canLoop = currentLoop < currentAnimation.loops;
 
             if (hasFinished)
+            {
                 currentIndex = 0;
+                currentLoop++;
+            }
             
             if (hasFinished && !canLoop)
             {

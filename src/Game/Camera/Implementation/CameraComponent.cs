@@ -47,8 +47,8 @@ namespace Game.Camera.Implementation
         #endregion UNITY CALLBACKS
 
         /// <summary>
-        /// Zoom is set before the position is taken. The camera keeps its own height and takes only
-        /// x from the target.
+        /// Zoom is set before the position is taken. The camera keeps its own height, takes x from
+        /// the target and its depth from the config.
         /// </summary>
         private void Initialize ()
         {
@@ -56,6 +56,7 @@ namespace Game.Camera.Implementation
 
             Vector3 targetPos = objToFollow.position;
             targetPos.y = transform.position.y;
+            targetPos.z = config.zOffset;
             cachedPosition = targetPos;
             transform.position = cachedPosition;
         }

@@ -135,11 +135,11 @@ namespace Game.Environment.GunManagement
                 }
                 else if (burstIdx % 2 == 0)
                 {
-                    offset = -transform.right * ((burstIdx - 1) * BurstOffset);
+                    offset = -transform.right * (burstIdx / 2 * BurstOffset);
                 }
                 else
                 {
-                    offset = transform.right * (burstIdx * BurstOffset);
+                    offset = transform.right * ((burstIdx + 1) / 2 * BurstOffset);
                 }
             }
 

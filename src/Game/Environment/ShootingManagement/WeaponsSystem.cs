@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Core.Application;
 using Game.Agents;
 using Game.Core;
 using Game.Effects;
@@ -64,7 +63,7 @@ namespace Game.Environment.ShootingManagement
             {
                 if (mount.Type == GunPointType.SideLeft || mount.Type == GunPointType.SideRight)
                 {
-                    mount.gameObject.SetActive(App.TierUpgrade.CurrentLevelItem.sideDamageItem.IsUnlocked);
+                    mount.gameObject.SetActive(weapons.Any(x => x.Item1.pointType == mount.Type));
                 }
             }
 

@@ -18,6 +18,7 @@ namespace Game.Input.Implementation
         private Vector2 startPosition;
         private Vector2 startScreenPosition;
         private Vector2 lastScreenPosition;
+        private Tween offsetTween;
 
         public UnityAction<TouchState> OnStateChanged { get; set; }
 
@@ -50,8 +51,7 @@ namespace Game.Input.Implementation
 
         private void Start()
         {
-            // This throws if nobody subscribed before Start, since the call is not null-checked.
-            OnStateChanged.Invoke(State);
+            OnStateChanged?.Invoke(State);
             // The initial offset is applied without a tween.
             UpdateYOffset(true);
         }
@@ -72,7 +72,7 @@ namespace Game.Input.Implementation
                 // The drag is measured from the press point. It is converted to inches via dpi and
                 // then scaled by movement per inch and the user's sensitivity.
                 Vector2 position = (Vector2)UnityEngine.Input.mousePosition - startScreenPosition;
-                OnTouch(position / Screen.dpi * inputConfig.movementPerInch * global::Core.Application.App.PlayerProfile.SettingsData.InputSensitivity);
+                OnTouch(position / (Screen.dpi > 0f ? Screen.dpi : 160f) * inputConfig.movementPerInch * global::Core.Application.App.PlayerProfile.SettingsData.InputSensitivity);
             }
             else
             {
@@ -124,9 +124,7 @@ namespace Game.Input.Implementation
         private void UpdateYOffset(bool immediate)
         {
             var newOffset = state == TouchState.Notpressed ? inputConfig.yOffsetNotPressed : inputConfig.yOffsetPressed;
-            // This kills tweens targeting the float value, not the field. The tweens created below
-            // are not targeted this way.
-            DOTween.Kill(touchOffset);
+            offsetTween?.Kill();
 
             if (immediate)
             {
@@ -134,7 +132,7 @@ namespace Game.Input.Implementation
             }
             else
             {
-                DOTween.To(() => touchOffset, x => touchOffset = x, newOffset, inputConfig.yOffsetDuration);
+                offsetTween = DOTween.To(() => touchOffset, x => touchOffset = x, newOffset, inputConfig.yOffsetDuration);
             }
         }
 
