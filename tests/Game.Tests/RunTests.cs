@@ -11,7 +11,13 @@ using Game.Boosts;
 using Game.Core;
 using Game.Core.Managers;
 using Game.ObjectManagement.Implementation.ObjectPooling;
+using Game.Input.Api;
+using Game.Input.Implementation;
 using Game.Shooting.Projectile;
+using Game.SlowTime;
+using Game.SlowTime.Config;
+using Game.SlowTime.Implementation;
+using Game.SpawnManagement;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -191,6 +197,45 @@ namespace Game.Tests
             Assert.Same(first, pool.Spawn<GameObject>(prefab));
             Assert.NotSame(first, pool.Spawn<GameObject>(prefab));
             Assert.Equal(("Thing(Clone)", 3), (first.name, config.prewarmObjects.Single().amount));
+        }
+
+        [Fact]
+        public void TimeControllersLetGoOfTheTimeScaleWhenDestroyed()
+        {
+            var input = Add<PlayerInputController>(Obj("Input", (Transform)null, false));
+            var objects = Add<ObjectManager>(Obj("Objects"));
+            var core = Add<GameplayCore>(Obj("Core"), "playerInputController", input, "objectManager", objects);
+            var player = Body<PlayerAgent>(0f, true);
+            player.Health.Setup(10f);
+            objects.Register(player);
+            var config = ScriptableObject.CreateInstance<SlowTimeConfig>();
+            // A destroyed slow-time overlay no longer answers the finger.
+            UnityEngine.Object.Destroy(Add<SlowTimeController>(Obj("Slow"), "config", config, "canvasGroup", Add<CanvasGroup>(Obj("Fade"))).gameObject);
+            Player.Advance(0.1f);
+            input.OnStateChanged?.Invoke(TouchState.Notpressed);
+            Player.Advance(1f);
+            Assert.Equal(1f, Time.timeScale);
+            // The time controller resets the scale even when teardown destroyed the core first.
+            var time = Add<TimeController>(Obj("Time"), "config", config);
+            time.TweenTimeScale(true, true);
+            UnityEngine.Object.Destroy(core.gameObject);
+            Player.Advance(0.1f);
+            UnityEngine.Object.Destroy(time.gameObject);
+            Player.Advance(0.1f);
+            Assert.Equal(1f, Time.timeScale);
+            player.gameObject.SetActive(false);
+        }
+
+        [Fact]
+        public void ABossThresholdTheScoreSkippedIsNotDueAgain()
+        {
+            Core();
+            var boss = ScriptableObject.CreateInstance<BossSpawnConfig>();
+            boss.bossSpawnScore = 100;
+            typeof(Game.Score.Implementation.ScoreManager).GetProperty("BonusScore").SetValue(GameplayCore.ScoreManager, 250);
+            Assert.True(boss.GetBossSpawnCondition());
+            boss.IncrementConditionIterator();
+            Assert.False(boss.GetBossSpawnCondition());
         }
 
         [Fact]

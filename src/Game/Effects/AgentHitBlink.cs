@@ -43,12 +43,13 @@ namespace Game.Effects
 
         private void Blink()
         {
+            // Each running blink is completed and killed before the new ones start, so
+            // overlapping hits restart the blink.
+            KillBlink();
             for (int i = 0; i < renderersToBlink.Length; i++)
             {
-                // Each running blink is completed and killed before a new one starts, so
-                // overlapping hits restart the blink. Ease.Flash with overshoot 2 gives two
-                // flashes in 0.05 s and ends on the starting colour.
-                KillBlink();
+                // Ease.Flash with overshoot 2 gives two flashes in 0.05 s and ends on the starting
+                // colour.
                 blinkSeq[i] = renderersToBlink[i].DOColor(blinkColor, 0.05f).SetEase(Ease.Flash, 2f, 0f);
             }
         }

@@ -47,6 +47,7 @@ namespace Game.Effects
         {
             TweenAlpha();
             gameObject.SetActive(true);
+            StopAllCoroutines();
             StartCoroutine(OnHitEffectCoroutine(duration));
         }
 

@@ -28,12 +28,16 @@ namespace Game.SlowTime
         }
 
         /// <summary>
-        /// Restores normal speed so a slowed scale does not outlive this object.
+        /// Restores normal speed so a slowed scale does not outlive this object. Unsubscribes only
+        /// while GameplayCore still exists, because it may be destroyed first on teardown.
         /// </summary>
         private void OnDestroy()
         {
-            GameplayCore.PlayerInput.OnStateChanged -= OnStateChanged;
-            GameplayCore.GameStateController.OnStateChanged -= OnStateChanged;
+            if (GameplayCore.Instance != null)
+            {
+                GameplayCore.PlayerInput.OnStateChanged -= OnStateChanged;
+                GameplayCore.GameStateController.OnStateChanged -= OnStateChanged;
+            }
             tween?.Kill();
             ResetTimeScale();
         }

@@ -34,7 +34,7 @@ namespace Game.SpawnManagement
             // with a step of 100 and score 350, the iterator becomes 4, so no extra bosses are
             // queued. A zero bossSpawnScore would divide by zero here.
             var dividedValue = Mathf.FloorToInt(GameplayCore.ScoreManager.TotalScore / bossSpawnScore); 
-            if(dividedValue > iterator)
+            if(dividedValue >= iterator)
             {
                 iterator = dividedValue+1;
             }

@@ -58,7 +58,7 @@ namespace Game.Core.Managers
 			// Agents are picked only after the minimum delay, by their position at that moment.
 			// Ones that enter the range later are never hit.
 			yield return new WaitForSeconds(time.min);
-			var currentTime = 0f;
+			var currentTime = time.min;
 			Dictionary<float, List<TrackObject>> trackObjDistanceDict = new Dictionary<float, List<TrackObject>>();
 			List<float> trackObjDistanceList = new List<float>();
 			foreach (var trackObjT in trackObjs.Where(el => el.transform.position.IsInRange(center, range) && el.IsAlive).ToList())
@@ -66,18 +66,16 @@ namespace Game.Core.Managers
 				var distance = Vector3.Distance(trackObjT.transform.position, center);
 				if (!trackObjDistanceDict.ContainsKey(distance))
 				{
-					// Agents at exactly the same distance share one dictionary entry. Each of
-					// those distances also appears in the sorted list, but Remove deletes only one
-					// copy per pass, so the group can be hit again on a later frame.
+					// Agents at exactly the same distance share one dictionary entry, and the
+					// sorted list holds that distance once, so the group is hit once.
 					trackObjDistanceDict.Add(distance, new List<TrackObject> {trackObjT});
+					trackObjDistanceList.Add(distance);
 				}
 				else
 				{
 					trackObjDistanceDict.TryGetValue(distance, out var trackObjsByDistance);
 					trackObjsByDistance?.Add(trackObjT);
 				}
-
-				trackObjDistanceList.Add(distance);
 			}
 
 			trackObjDistanceList.Sort();

@@ -52,11 +52,14 @@ namespace Game.Movement.Implementation
             var yPosition = cachedTransform.position.y;
             var xPosition = cachedTransform.position.x;
 
-            // Descent only continues while at or above the target. Once below it, y is no longer
-            // changed.
+            // Descent only continues while at or above the target and not blocked by BlockY. Once
+            // below it, y is no longer changed.
             if (cachedTransform.position.y >= TargetPositionY)
             {
-                yPosition -= GameplayCore.Session.Speed * Speed * Time.deltaTime;
+                if (!blockY)
+                {
+                    yPosition -= GameplayCore.Session.Speed * Speed * Time.deltaTime;
+                }
             }
             else
             {

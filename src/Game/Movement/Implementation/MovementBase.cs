@@ -101,6 +101,8 @@ namespace Game.Movement.Implementation
         /// </summary>
         public void TweenSpeed(float time, float initialSpeed)
         {
+            // A running ramp is completed first, so its target speed is the one kept.
+            speedTween?.Kill(true);
             speedTweenActive = true;
             var cachedSpeed = Speed;
 

@@ -27,8 +27,8 @@ namespace Game.Movement.Implementation
         {
             if (ShouldBounceOffBoundary())
             {
-                // The direction flips every frame while the object is outside the bounds, so it
-                // can jitter at the edge.
+                // The direction flips only while it still points outward, so an object past the
+                // edge heads back in.
                 xSpeed = -xSpeed;
             }
 
@@ -44,7 +44,7 @@ namespace Game.Movement.Implementation
         {
             var position = cachedTransform.position;
 
-            return position.x >= GetRightBoundryPosition || position.x <= GetLeftBoundryPosition;
+            return position.x >= GetRightBoundryPosition && xSpeed > 0 || position.x <= GetLeftBoundryPosition && xSpeed < 0;
         }
     }
 }

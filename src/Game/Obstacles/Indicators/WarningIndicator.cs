@@ -42,6 +42,7 @@ namespace Game.Obstacles.Indicators
         public void Init(TrackObject trackObj)
         {
             targetTrackObj = trackObj;
+            isHiding = false;
             StartCoroutine(ShowCoroutine());
         }
         #endregion
@@ -107,10 +108,9 @@ namespace Game.Obstacles.Indicators
         {
             // Stops the pending show so it cannot run after hiding.
             StopAllCoroutines();
-            CachedTransform.DOScale(0f, config.showTime).OnStart(() =>
+            CachedTransform.DOScale(0f, config.showTime).OnComplete(() =>
             {
-                // The despawn runs when the shrink starts, so the pool deactivates the object at
-                // once.
+                // The despawn runs when the shrink ends, so the hide animation plays first.
                 GameplayCore.Spawner.Despawn(gameObject);
             });
         }

@@ -27,6 +27,10 @@ namespace Game.SlowTime.Implementation
 
         private void OnDestroy()
         {
+            if (GameplayCore.Instance != null)
+            {
+                GameplayCore.PlayerInput.OnStateChanged -= EnableSlowDownBasedOnTouch;
+            }
             PlayerAgent.OnPlayerDied -= OnPlayerDiedHandler;
             ResetTimeScale();
         }
