@@ -16,9 +16,14 @@ using Game.Core.Managers;
 using Game.Environment;
 using Game.Environment.GunManagement;
 using Game.Environment.ShootingManagement;
+using Game.Input.Api;
 using Game.Input.Implementation;
 using Game.ObjectManagement.Implementation.ObjectPooling;
 using Game.Shooting.Projectile;
+using Game.SlowTime;
+using Game.SlowTime.Config;
+using Game.SlowTime.Implementation;
+using Game.SpawnManagement;
 using Game.Track;
 using StandIn;
 using UnityEngine;
@@ -261,6 +266,44 @@ namespace Game.Tests
             var input = Add<PlayerInputController>(new GameObject("Input"), "inputConfig", Resources.Load<PlayerInputConfig>("Configs/Gameplay/PlayerInputConfig"));
             Player.Frame();
             Assert.Equal(track.GetBoundary().bottom + 1f, input.Position.y);
+        }
+
+        [Fact]
+        public void TimeControllersLetGoOfTheTimeScaleWhenDestroyed()
+        {
+            var input = Add<PlayerInputController>(Obj("Input", (Transform)null, false));
+            var objects = Add<ObjectManager>(Obj("Objects"));
+            var core = Add<GameplayCore>(Obj("Core"), "playerInputController", input, "objectManager", objects);
+            var player = Body<PlayerAgent>(0f, true);
+            player.Health.Setup(10f);
+            objects.Register(player);
+            var config = ScriptableObject.CreateInstance<SlowTimeConfig>();
+            // A destroyed slow-time overlay no longer answers the finger.
+            UnityEngine.Object.Destroy(Add<SlowTimeController>(Obj("Slow"), "config", config, "canvasGroup", Add<CanvasGroup>(Obj("Fade"))).gameObject);
+            Player.Advance(0.1f);
+            input.OnStateChanged?.Invoke(TouchState.Notpressed);
+            Player.Advance(1f);
+            Assert.Equal(1f, Time.timeScale);
+            // The time controller resets the scale even when teardown destroyed the core first.
+            var time = Add<TimeController>(Obj("Time"), "config", config);
+            time.TweenTimeScale(true, true);
+            UnityEngine.Object.Destroy(core.gameObject);
+            UnityEngine.Object.Destroy(time.gameObject);
+            Player.Advance(0.1f);
+            Assert.Equal(1f, Time.timeScale);
+            player.gameObject.SetActive(false);
+        }
+
+        [Fact]
+        public void ABossThresholdTheScoreSkippedIsNotDueAgain()
+        {
+            Core();
+            var boss = ScriptableObject.CreateInstance<BossSpawnConfig>();
+            boss.bossSpawnScore = 100;
+            typeof(Game.Score.Implementation.ScoreManager).GetProperty("BonusScore").SetValue(GameplayCore.ScoreManager, 250);
+            Assert.True(boss.GetBossSpawnCondition());
+            boss.IncrementConditionIterator();
+            Assert.False(boss.GetBossSpawnCondition());
         }
 
         [Fact]
