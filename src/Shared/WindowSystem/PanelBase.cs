@@ -28,7 +28,7 @@ namespace Shared.WindowSystem
       /// throws on duplicates.
       /// </summary>
       [SerializeField] protected string id = default;
-      protected PanelManager lm;
+      protected PanelManager manager;
 
       public string Id
       {
@@ -38,7 +38,7 @@ namespace Shared.WindowSystem
       public void Initialize()
       {
          // Binds the panel to the nearest PanelManager above it in the hierarchy.
-         lm = GetComponentInParent<PanelManager>();
+         manager = GetComponentInParent<PanelManager>();
       }
 
       protected override void OnActivate()
