@@ -47,7 +47,7 @@ namespace HUB.Scripts.Panels
         public void OnScrollSnapElementSelected()
         {
             Analytics.GunsShow();
-            LogGunSelectedEvent();
+            LogGunOpenedEvent();
         }
 
         protected override void OnDeactivate()
@@ -93,7 +93,7 @@ namespace HUB.Scripts.Panels
         {
             tierUpgrade = garageObjects.GetAtIndex(index);
             App.Sound.PlaySound(Core.Sound.SoundType.Swipe);
-            LogGunSelectedEvent();
+            LogGunOpenedEvent();
             
             if (tierUpgrade.IsUnlocked)
             {
@@ -103,7 +103,7 @@ namespace HUB.Scripts.Panels
             RefreshUpgradeWidgets();
         }
 
-        private void LogGunSelectedEvent()
+        private void LogGunOpenedEvent()
         {
             Analytics.GunOpened(App.Tiers.GetTierIndex(tierUpgrade));
         }
