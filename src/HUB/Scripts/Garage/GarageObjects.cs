@@ -41,10 +41,10 @@ namespace HUB.Scripts.Garage
 
         private void GenerateTierItemsView()
         {
-            foreach (var tf in tierItems)
+            foreach (var tier in tierItems)
             {
                 var slot = Instantiate(slotComponent, content);
-                slot.Set(tf.CurrentLevelItem.iconPreset.icon);
+                slot.Set(tier.CurrentLevelItem.iconPreset.icon);
                 // Copies are activated explicitly, so the template can stay inactive.
                 slot.gameObject.SetActive(true);
             }
@@ -64,7 +64,7 @@ namespace HUB.Scripts.Garage
 
         private void GeneratePaginationSlots()
         {
-            foreach (var tf in tierItems)
+            foreach (var tier in tierItems)
             {
                 Instantiate(paginationSlot, paginationContent);
             }
