@@ -21,7 +21,7 @@ namespace HUB.Scripts.Widgets.Upgrades
 
         private void Awake()
         {
-            upgradeButton.OnUpgradeSuccess += upgraded => Refresh();
+            upgradeButton.OnUpgradeSuccess += upgradedConfig => Refresh();
         }
 
         public void SetUpgradeTemplate(UpgradeConfig upgradeConfig)
