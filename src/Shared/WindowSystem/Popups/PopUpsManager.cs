@@ -66,7 +66,7 @@ namespace Shared.WindowSystem.Popups
           isPopupActive = false;
        }
        
-       private void EnqueueSimpleImageTextPopup(Sprite sprite, string headerTest, string bodyText, Action OnPopupDeactivated = null)
+       private void EnqueueSimpleImageTextPopup(Sprite sprite, string headerTest, string bodyText, Action onPopupDeactivated = null)
        {
           simplePopupQueue.Enqueue(() =>
           {
@@ -74,7 +74,7 @@ namespace Shared.WindowSystem.Popups
              simpleImageTextPopup.SetHeaderText(headerTest);
              simpleImageTextPopup.SetText(bodyText);
              // The callback passed in is the parameter, not the OnPopupDeactivated method.
-             simpleImageTextPopup.Activate(OnPopupDeactivated);
+             simpleImageTextPopup.Activate(onPopupDeactivated);
              isPopupActive = true;
           });
        }
