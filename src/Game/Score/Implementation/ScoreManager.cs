@@ -72,9 +72,9 @@ namespace Game.Score.Implementation
         /// The value replaces the distance score rather than adding to it, so callers pass the
         /// whole distance covered so far. Example: 120 distance at tier 1.5 and factor 2 gives 360.
         /// </summary>
-        public void SetDistanceScore(float distanceDelta)
+        public void SetDistanceScore(float distance)
         {
-            DistanceScore = (int)(distanceDelta * DistanceScoreMultipler * config.distanceToPointsFactor);
+            DistanceScore = (int)(distance * DistanceScoreMultipler * config.distanceToPointsFactor);
             Update();
         }
 
@@ -133,9 +133,9 @@ namespace Game.Score.Implementation
         /// </summary>
         private void SetHighscore()
         {
-            float totalScore = App.PlayerProfile.Highscore;
+            float highscore = App.PlayerProfile.Highscore;
 
-            if (TotalScore > totalScore)
+            if (TotalScore > highscore)
             {
                 if (highScoreShowed)
                 {
@@ -147,7 +147,7 @@ namespace Game.Score.Implementation
                     
                     // A stored best of about zero means no earlier best, so no notice is shown for
                     // a first run.
-                    if (Mathf.Abs(totalScore) < 0.01f)
+                    if (Mathf.Abs(highscore) < 0.01f)
                     {
                         return;
                     }
