@@ -102,9 +102,9 @@ namespace Game.Boosts
         /// </summary>
         public float GetTimeLeft (BoostType type)
         {
-            if (boostTimers.TryGetValue (type, out float boostValue))
+            if (boostTimers.TryGetValue (type, out float timeLeft))
             {
-                return boostValue;
+                return timeLeft;
             }
 
             return 0;
