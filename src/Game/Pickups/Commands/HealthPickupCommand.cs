@@ -11,13 +11,13 @@ namespace Game.Pickups.Commands
     public struct HealthPickupCommand : ICommand
     {
         #region Fields
-        private readonly float healthToAdd;
+        private readonly float healthShare;
         #endregion
         
         #region Life Cycle
-        public HealthPickupCommand(float healthToAdd ) 
+        public HealthPickupCommand(float healthShare ) 
         {
-            this.healthToAdd = healthToAdd;
+            this.healthShare = healthShare;
         }
         #endregion
         
@@ -26,7 +26,7 @@ namespace Game.Pickups.Commands
         {
             float baseHealth = MApi.Upgrades.GetConfig<BoostUpgradeConfig>("Health").CurrentLevelItem.Value;
             // The amount is a fraction of base health, for example 0.25 of 200 gives 50.
-            float hpToAdd = healthToAdd * baseHealth;
+            float hpToAdd = healthShare * baseHealth;
             GameplayCore.ObjectManager.PlayerAgent.Health.Add(hpToAdd);
         }
         #endregion
