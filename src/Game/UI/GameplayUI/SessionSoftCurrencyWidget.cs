@@ -16,7 +16,7 @@ namespace Game.UI.GameplayUI
         {
             session = GameplayCore.Session;
             // The subscription is never removed, so the session keeps a reference to this widget.
-            session.OnSoftCurrencyChanged += (UnityAction<float>)SetValue;
+            session.OnSoftCurrencyChanged += SetValue;
             SetValue(session.SoftCurrency);
         }
     }

@@ -86,7 +86,7 @@ namespace Game.UI.Panels
             // Each ping adds a rounded share of the score; the last ping snaps to the exact value
             // so rounding errors never remain. Worked example: a score of 10 with 3 pings shows 3,
             // 6, then 10.
-            distanceScore += Mathf.Round((float)GameplayCore.ScoreManager.DistanceScore / (float)pingCount);
+            distanceScore += Mathf.Round((float)GameplayCore.ScoreManager.DistanceScore / pingCount);
             distanceScorePings++;
             
             // A pingCount of zero makes the share infinite or NaN, so this needs a positive
@@ -103,7 +103,7 @@ namespace Game.UI.Panels
 
         public void PingEnemiesScore()
         {
-            enemiesScore += Mathf.Round((float)GameplayCore.ScoreManager.EnemiesScore / (float)pingCount);
+            enemiesScore += Mathf.Round((float)GameplayCore.ScoreManager.EnemiesScore / pingCount);
             enemiesScorePings++;
             
             if (enemiesScorePings >= pingCount)
