@@ -62,8 +62,7 @@ namespace Game.Items.Upgrades
                 item.MainGunData.effectiveRange = rangeInt;
                 item.MainGunData.fireRate = fireRateLoc;
                 item.MainGunData.pointType = GunPointType.Main;
-                int count = rangeLevel;
-                item.MainGunData.count = count;
+                item.MainGunData.count = rangeLevel;
                 item.MainGunData.projectileConfig = currentRange.config;
                 dmg += dmgChangePerLvl;
                 // Integer truncation compounds. For example, range 10 with a factor of 1.15 gives
