@@ -34,7 +34,7 @@ namespace Game.Configs
         [SerializeField]
         private float loadingTime;
 
-        #endregion PROPERTIES
+        #endregion
 
         public Vector3 PlayerPosition => playerPosition;
         public AnimationCurve SpeedScale => speedScale;
