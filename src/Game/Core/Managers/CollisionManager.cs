@@ -52,7 +52,7 @@ namespace Game.Core.Managers
 
 			if (!isImmortal && obstacleBase != null)
 			{
-				var id = VerifyHitProvider(obstacleBase);
+				var id = GetHitProviderId(obstacleBase);
 				OnPlayerWithObstacleHit(playerAgent, id);
 				return;
 			}
@@ -137,7 +137,7 @@ namespace Game.Core.Managers
 			}
 		}
 		
-		private string VerifyHitProvider(ObstacleBase obstacle)
+		private string GetHitProviderId(ObstacleBase obstacle)
 		{
 			// Rocket-type obstacles report the "rocket" id, the same id used for missile
 			// projectiles, so the cause of death is the same for both.
