@@ -22,8 +22,7 @@ namespace Game.SpawnManagement
         public virtual bool GetBossSpawnCondition()
         {
             // The boss is due once the score goes strictly above bossSpawnScore × iterator.
-            var value =  GameplayCore.ScoreManager.TotalScore > GetBossSpawnScore(iterator);
-            return value;
+            return GameplayCore.ScoreManager.TotalScore > GetBossSpawnScore(iterator);
         }
 
         public virtual void IncrementConditionIterator()

@@ -266,13 +266,12 @@ namespace Game.SpawnManagement
 
         private IEnumerator SpawnBoss()
         {
-            const float spawnTime = BOSS_SPAWN_WAIT_DELAY;
             // This is the middle lane. With 5 lanes it gives 3, and with 4 lanes it gives 2.
             var laneNumber = (trackConfig.numberOfLanes + 1) / 2;
             // Checks once a second until no AI agents remain and the middle lane is free.
             while (IsGameFieldOccupied || !IsLaneFree(laneNumber))
             {
-                yield return new WaitForSeconds(spawnTime);
+                yield return new WaitForSeconds(BOSS_SPAWN_WAIT_DELAY);
             }
 
             if (TrySpawnAIAgent(bossSpawnConfig.bossObject, laneNumber, bossSpawnConfig.spawnDistance))
