@@ -52,7 +52,7 @@ namespace Game.ObjectManagement.Implementation.Spawning
         /// </summary>
         private bool IsMaskIncluded(int layer)
         {
-            int mask = (int) relatedMask;
+            int mask = relatedMask;
             int layerMask = LayerUtils.ToLayerMask(layer);
             
             return (mask & layerMask) != 0;
