@@ -150,10 +150,9 @@ namespace Game.ObjectManagement.Implementation.ObjectPooling
         /// <param name="target"></param>
         public void Despawn(GameObject target)
         {
-            GameObject obj = target;
             // The name must still equal the spawn key, or the object goes into a queue Spawn never
             // reads.
-            var key = obj.name;
+            var key = target.name;
             
             // Check if there is no queue of this instance type then create one and add it.
             if (!despawnedObjects.ContainsKey(key))
@@ -162,10 +161,10 @@ namespace Game.ObjectManagement.Implementation.ObjectPooling
             }
 
             // Enqueue new spawnable object
-            despawnedObjects[key].Enqueue(obj);
+            despawnedObjects[key].Enqueue(target);
 
             // Turn off GameObject
-            obj.SetActive(false);
+            target.SetActive(false);
         }
         #endregion
         
