@@ -21,7 +21,7 @@ namespace Game.Core.Commands
         /// </summary>
         private IEnumerator PlayIntro ()
         {
-            GameplayCore.Boosts.Activate (Game.Boosts.BoostType.Nitro);
+            GameplayCore.Boosts.Activate (BoostType.Nitro);
             yield return null;
 
             GameplayCore.PlayerInput.IsEnabled = false;

@@ -20,7 +20,7 @@ namespace Game.Core.Commands
         /// </summary>
         private IEnumerator PlayPortalEffect ()
         {
-            GameplayCore.Boosts.Activate (Game.Boosts.BoostType.Portal);
+            GameplayCore.Boosts.Activate (BoostType.Portal);
             yield return null;
 
             float time = GameplayCore.Boosts.GetTimeLeft (BoostType.Portal);
