@@ -71,7 +71,7 @@ namespace Game.Camera.Implementation
 
             if (instant)
             {
-                cam.orthographicSize = (1f / cam.aspect) * zoom / 2f;
+                cam.orthographicSize = size;
                 OnZoomChanged ();
             }
             else
@@ -120,8 +120,7 @@ namespace Game.Camera.Implementation
         private Vector3 ClampPosititon (Vector3 position)
         {
             var boundary = GameplayCore.Track.GetBoundary ();
-            var originalWidth = boundary.left;
-            var left = originalWidth / config.maxInclination;
+            var left = boundary.left / config.maxInclination;
             var right = boundary.right / config.maxInclination;
 
             position.x = Mathf.Clamp (position.x, left, right);
