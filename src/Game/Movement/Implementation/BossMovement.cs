@@ -19,7 +19,7 @@ namespace Game.Movement.Implementation
         private float targetPositionY = 5f;
 
         private Vector3 startingPosition;
-        private float duration;
+        private float swayPhase;
         private bool isStartingPositionSaved;
 
         private static float GetRightBoundryPosition => GameplayCore.Track.GetBoundary().right;
@@ -44,7 +44,7 @@ namespace Game.Movement.Implementation
             // Pooled objects are enabled again, so the anchor point and the sine phase are reset
             // here.
             isStartingPositionSaved = false;
-            duration = 0;
+            swayPhase = 0;
         }
 
         protected override void Move()
@@ -71,10 +71,10 @@ namespace Game.Movement.Implementation
                     isStartingPositionSaved = true;
                 }
 
-                duration += Speed * Time.deltaTime;
+                swayPhase += Speed * Time.deltaTime;
                 // For example, with factor 0.5 on a track 10 wide the sway is ±2.5 around the
                 // anchor x.
-                xPosition = xMultipler * .5f * Mathf.Sin(duration) * (GetRightBoundryPosition - GetLeftBoundryPosition) + startingPosition.x;
+                xPosition = xMultipler * .5f * Mathf.Sin(swayPhase) * (GetRightBoundryPosition - GetLeftBoundryPosition) + startingPosition.x;
                 // The clamp keeps the boss inside the track even when the anchor lies near an
                 // edge.
                 xPosition = Mathf.Clamp(xPosition, GetLeftBoundryPosition, GetRightBoundryPosition);
