@@ -24,14 +24,14 @@ namespace Game.Track
         {
             var transformPos = transform.position;
             Boundary boundary = trackBehaviour.GetBoundary();
-            var start = new Vector2(boundary.left, transformPos.y);
+            var leftStart = new Vector2(boundary.left, transformPos.y);
             // Each boundary line is drawn 1000 units upward from the track.
-            var end = new Vector2(boundary.left, transformPos.y + 1000);
-            var start1 = new Vector2(boundary.right, transformPos.y);
-            var end1 = new Vector2(boundary.right, transformPos.y + 1000);
+            var leftEnd = new Vector2(boundary.left, transformPos.y + 1000);
+            var rightStart = new Vector2(boundary.right, transformPos.y);
+            var rightEnd = new Vector2(boundary.right, transformPos.y + 1000);
 
-            Gizmos.DrawLine(start, end);
-            Gizmos.DrawLine(start1, end1);
+            Gizmos.DrawLine(leftStart, leftEnd);
+            Gizmos.DrawLine(rightStart, rightEnd);
             var laneXPosition = trackBehaviour.GetLanePosition(laneNumber);
             Gizmos.DrawSphere(new Vector3(laneXPosition, transformPos.y, 0), objRadius);
         }

@@ -28,13 +28,13 @@ namespace Game.Effects.PlayerEffects
             delta = (prevPosition - position).normalized;
             prevPosition = position;
 
-            var main = leftEngine.main;
+            var leftMain = leftEngine.main;
             // Mathf.Lerp clamps t to 0..1, so only the engine opposite the movement rises above
             // minThrust.
-            main.startLifetime = Mathf.Lerp(minThrust, maxThrust, delta.x * deltaMultiplier / -1f);
+            leftMain.startLifetime = Mathf.Lerp(minThrust, maxThrust, delta.x * deltaMultiplier / -1f);
 
-            var main2 = rightEngine.main;
-            main2.startLifetime = Mathf.Lerp(minThrust, maxThrust, delta.x * deltaMultiplier / 1f);
+            var rightMain = rightEngine.main;
+            rightMain.startLifetime = Mathf.Lerp(minThrust, maxThrust, delta.x * deltaMultiplier / 1f);
 
             // Averages with the previous value: a steady 1 reads 0.5, then 0.75, and so on.
             velocity = (velocity + delta.x) / 2;
