@@ -96,7 +96,7 @@ namespace Game.SlowTime
 
             // Eases from the current scale, so an interrupted transition continues from where it
             // stopped.
-            tween = DOTween.To(SetTimeScale, UnityEngine.Time.timeScale, slowDown ? config.slowTimeFactor : 1f, config
+            tween = DOTween.To(SetTimeScale, UnityEngine.Time.timeScale, timeScale, config
                 .transitionDuration
             ).SetEase(Ease.OutQuint);
             tween.timeScale = 1f;

@@ -39,7 +39,7 @@ namespace Game.Movement.Implementation
 
             if (data.rotate)
             {
-                cachedTransform.rotation = Quaternion.Euler(0, 0, (float)data.startRotationRange.GetRandomValue());
+                cachedTransform.rotation = Quaternion.Euler(0, 0, data.startRotationRange.GetRandomValue());
             }
 
             // The start wait is measured from the moment the config is set, not from spawn or
