@@ -17,7 +17,7 @@ namespace Game.Effects.PlayerEffects
         private Vector3 previousPos;
         private float deltaX;
 
-        protected abstract void ChangePropertyBasedOnPosDelta(float PosDelta);
+        protected abstract void ChangePropertyBasedOnPosDelta(float posDelta);
         
         protected virtual float CalculateDelta()
         {
