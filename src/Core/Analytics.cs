@@ -131,7 +131,7 @@ namespace Core
             SendEvent(AnalyticsEventExtension.Create("attempt")
                     .ST1("iap_purchase")
                     .ST2(iapName)
-                    .ST3(GetIapPurchaseWindow((windowType)))
+                    .ST3(GetIapPurchaseWindow(windowType))
                     .Value(priceInCents),
                 ServiceType.HbiAndFirebase);
         }
@@ -146,7 +146,7 @@ namespace Core
             SendMonetizationEvent(AnalyticsEventExtension.CreateMonetization("completed", priceInCents)
                     .ST1("iap_purchase")
                     .ST2(iapName)
-                    .ST3(GetIapPurchaseWindow((windowType)))
+                    .ST3(GetIapPurchaseWindow(windowType))
                     .Value(priceInCents),
                 ServiceType.HbiAndFirebase);
         }
@@ -156,7 +156,7 @@ namespace Core
             SendEvent(AnalyticsEventExtension.Create("cancelled")
                     .ST1("iap_purchase")
                     .ST2(iapName)
-                    .ST3(GetIapPurchaseWindow((windowType)))
+                    .ST3(GetIapPurchaseWindow(windowType))
                     .Value(priceInCents),
                 ServiceType.HbiAndFirebase);
         }
@@ -166,7 +166,7 @@ namespace Core
             SendEvent(AnalyticsEventExtension.Create("failed")
                     .ST1("iap_purchase")
                     .ST2(iapName)
-                    .ST3(GetIapPurchaseWindow((windowType)))
+                    .ST3(GetIapPurchaseWindow(windowType))
                     .Value(priceInCents),
                 ServiceType.HbiAndFirebase);
         }
