@@ -780,9 +780,9 @@ namespace Core
         /// produces the event "cash_small_trade_hc". None still sends an event named "cash_not_set"
         /// instead of throwing. Only values outside the enum throw.
         /// </summary>
-        private static string GetCashTradeEventGame(ShopCashTradeType upgradeType)
+        private static string GetCashTradeEventName(ShopCashTradeType tradeType)
         {
-            switch (upgradeType)
+            switch (tradeType)
             {
                 case ShopCashTradeType.None:
                     return "cash_not_set";
@@ -793,7 +793,7 @@ namespace Core
                 case ShopCashTradeType.Big:
                     return "cash_big_trade_hc";
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(upgradeType), upgradeType, null);
+                    throw new ArgumentOutOfRangeException(nameof(tradeType), tradeType, null);
             }
         }
 
@@ -802,7 +802,7 @@ namespace Core
         /// </summary>
         public static void ShopBuySoftCurrency(int hardCurrencyCost, ShopCashTradeType type)
         {
-            SendEvent(AnalyticsEventExtension.Create(GetCashTradeEventGame(type))
+            SendEvent(AnalyticsEventExtension.Create(GetCashTradeEventName(type))
                     .ST1("menu")
                     .ST2("shop")
                     .Value(hardCurrencyCost),
