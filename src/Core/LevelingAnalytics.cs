@@ -26,11 +26,11 @@ namespace Core
 			Analytics.LevelUp();
 		}
 
-		private void OnLevelUpReward(OnLevelingRewardClaimedSignal obj)
+		private void OnLevelUpReward(OnLevelingRewardClaimedSignal signal)
 		{
 			var prizeData = new Analytics.PrizeAnalyticsData();
 
-			LevelingRewardData levelingReward = obj.levelingReward;
+			LevelingRewardData levelingReward = signal.levelingReward;
 			LevelUpReward reward = levelingReward.reward;
 
 			// At most one prize field is set per claim. A reward type not listed is still
