@@ -16,9 +16,7 @@ namespace FenteRa.Data.Implementation
                 return default;
             }
 
-            var data = SaveSystem.SaveSystem.Load<T>(path);
-            
-            return data == null ? default : data;
+            return SaveSystem.SaveSystem.Load<T>(path);
         }
 
         public void SaveData<T>(T data, string path)
