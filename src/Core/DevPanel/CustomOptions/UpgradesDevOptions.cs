@@ -42,14 +42,14 @@ namespace Core.DevPanel.CustomOptions
 
         private static void Clear()
         {
-            foreach (int t in upgradeAmounts)
+            foreach (int upgradeAmount in upgradeAmounts)
             {
-                DevActions.RemoveCustomAction($"Upgrade All +{t}");
+                DevActions.RemoveCustomAction($"Upgrade All +{upgradeAmount}");
             }
 
-            foreach (int t in upgradeAmounts)
+            foreach (int upgradeAmount in upgradeAmounts)
             {
-                DevActions.RemoveCustomAction($"Upgrade All -{t}");
+                DevActions.RemoveCustomAction($"Upgrade All -{upgradeAmount}");
             }
 
             DevActions.RemoveCustomAction("Reset Upgrades");
