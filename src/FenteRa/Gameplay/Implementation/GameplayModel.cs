@@ -43,12 +43,12 @@ namespace FenteRa.Gameplay.Implementation
 
         private int GetCurrentContinueCost => GetContinueCost(continueCount);
 
-        private int GetContinueCost(int num)
+        private int GetContinueCost(int continueIndex)
         {
             // Clamps to the last tier: with costs [10, 20, 50], the fourth and later continues
             // cost 50.
-            num = Mathf.Clamp(num, 0, continueData.ContinueTiers - 1);
-            return continueData.continueCostList[num];
+            continueIndex = Mathf.Clamp(continueIndex, 0, continueData.ContinueTiers - 1);
+            return continueData.continueCostList[continueIndex];
         }
 
         public bool TryContinue()

@@ -30,7 +30,7 @@ namespace Game.Camera.Implementation
 
         private UnityEngine.Camera cam;
         private Vector3 cachedPosition;
-        #endregion PROPERTIES
+        #endregion
 
         #region UNITY CALLBACKS
 
