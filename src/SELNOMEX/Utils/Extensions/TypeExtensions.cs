@@ -18,15 +18,17 @@ namespace SELNOMEX.Utils.Extensions
             var types = new List<Type>();
             Assembly[] domainAssemblies = AppDomain.CurrentDomain.GetAssemblies();
 
-            types = domainAssemblies
+            var allTypes = domainAssemblies
                 .SelectMany(domainAssembly => domainAssembly.GetTypes(), (domainAssembly, assemblyType) => assemblyType)
-                .Where(x => x != type && (x.BaseType == type || x.GetInterfaces().Contains(type))).ToList();
+                .Where(x => x != type).ToList();
+            types = allTypes.Where(x => x.BaseType == type || x.GetInterfaces().Contains(type)).ToList();
 
             if (includeDerived)
             {
                 var derivedTypes = new List<Type>();
 
-                foreach (Type subType in types)
+                // All types are checked, so descendants below the direct sub-types are found too.
+                foreach (Type subType in allTypes)
                 {
                     if (type.IsAssignableFrom(subType))
                     {
